@@ -1,0 +1,247 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+
+namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
+{
+    /// <summary>
+    /// Класс с константными значениями и методами
+    /// </summary>
+    sealed internal class Constants
+    {
+        #region fields
+        /// <summary>
+        /// Картинка Грязи
+        /// </summary>
+        public readonly static Image DirtyIcon;
+        /// <summary>
+        /// Количество категорий в диагностических событиях
+        /// </summary>
+        public readonly static int AlarmCategoriesCount;
+        /// <summary>
+        /// Массив объектов категорий предупреждений
+        /// </summary>
+        public readonly static Array AlarmCategories;
+        /// <summary>
+        /// Массив представление 32 битового значения по битам.
+        /// </summary>
+        public readonly static uint[] Uint32ValuesForSingleBits;
+        /// <summary>
+        /// Массив строковых суффиксов категорий
+        /// </summary>
+        private readonly static string[] _CategorySuffix;
+        /// <summary>
+        /// Ширина колонки диагностических событий
+        /// </summary>
+        public readonly static int ColumnDiagnosticEventWidth;
+        /// <summary>
+        /// Высота разделителя
+        /// </summary>
+        public readonly static int SeparatorHeight;
+        /// <summary>
+        /// Ширина разделителя
+        /// </summary>
+        public readonly static int SeparatorWidth;
+        /// <summary>
+        /// Ширина заднего фона
+        /// </summary>
+        public readonly static int WidthOfBackground;
+        /// <summary>
+        /// Размер колонок заголовка
+        /// </summary>
+        public readonly static Size HeaderColumnSize;
+        /// <summary>
+        /// Широкиа кннопок чекбоксов
+        /// </summary>
+        public readonly static int WidthOfBitNumber;
+        /// <summary>
+        /// Ширина кнопки с разделителем
+        /// </summary>
+        public readonly static int WidthOfBitNumberWithSeparator;
+        /// <summary>
+        /// Ширина колонки грязи
+        /// </summary>
+        public readonly static int DirtyColumnWidth;
+        /// <summary>
+        /// Размер ячеек
+        /// </summary>
+        public readonly static Size CellSize;
+        /// <summary>
+        /// Размеры ячеек с чекбоксами
+        /// </summary>
+        public readonly static Size CheckBoxSize;
+        /// <summary>
+        /// Границы основного элемента управления
+        /// </summary>
+        public readonly static Rectangle MainControlBounds;
+        /// <summary>
+        /// Размер страницы
+        /// </summary>
+        public readonly static Size PageSize;
+        #endregion
+
+        #region methods
+        /// <summary>
+        /// Gets the suffix.
+        /// </summary>
+        /// <param name="category">The category.</param>
+        /// <returns></returns>
+        public static string GetSuffix(AlarmCategory category)
+        {
+            // category is used directly as an array index, so it must be within the suffix array's
+            // bounds.
+            return _CategorySuffix[(int)category];
+        }
+        /// <summary>
+        /// Загрузка картинок из ресурса. Сборка - FF912Control или FF912Editor.
+        /// </summary>
+        /// <param name="relativeLocation">The relative location.</param>
+        /// <returns></returns>
+        public static Image ExtractImage(string relativeLocation)
+        {
+            Stream streem = ExtractResourceStreem(relativeLocation);
+            // GDI+ needs the stream to stay open for the Bitmap's lifetime, so it is not disposed
+            // here.
+            Image img = new Bitmap(streem);
+            return img;
+        }
+
+        /// <summary>
+        /// Extracts the icon.
+        /// </summary>
+        /// <param name="relativeLocation">The relative location.</param>
+        /// <returns></returns>
+        public static Icon ExtractIcon(string relativeLocation)
+        {
+            Stream streem = ExtractResourceStreem(relativeLocation);
+            Icon icon = new Icon(streem);
+            return icon;
+        }
+        /// <summary>
+        /// Извлечение потока ресурса. Если ресурс не обнаружен в сборке - FF912Control или FF912Editor, то выбрасывается исключение.
+        /// </summary>
+        /// <param name="relativeLocation">The relative location.</param>
+        /// <returns></returns>
+        /// <exception cref="System.Exception">Could not load find from embedded resource for {0}.ToFormat(image)</exception>
+        private static Stream ExtractResourceStreem(string relativeLocation)
+        {
+            #region find
+            Stream stream = null;
+            string[] assemblies;
+            string assembly;
+            string name;
+            // Resource names are tried with each prefix in order; the first one found wins. Both
+            // are looked up in the executing assembly only.
+            assemblies = new[] { "FF912Control", "FF912Editor" };
+            foreach (var current in assemblies)
+            {
+                assembly = current;
+                // Example: "Resources.FMCS_check.gif" is looked up as
+                // "FF912Control.Resources.FMCS_check.gif".
+                name = string.Format("{0}.{1}", assembly, relativeLocation);
+                stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
+                if (stream != null)
+                {
+                    break;
+                }
+            }
+            #endregion
+            if (null == stream)
+            {
+                throw new Exception(string.Format("Could not load find from embedded resource for {0}", relativeLocation));
+            }
+            return stream;
+        }
+        #endregion
+        #region colors
+        /// <summary>
+        /// Цвет фона приложения.
+        /// </summary>
+        public sealed class Colors
+        {
+            #region fields
+            /// <summary>
+            /// Массив цветов категорий
+            /// </summary>
+            private static readonly Color[] _Colors;
+            #endregion
+
+            #region ctor
+            /// <summary>
+            /// Инициализирует static переменные класса.
+            /// </summary>
+            static Colors()
+            {
+                // One slot more than the category count holds the simulation colour at index 4,
+                // which assumes exactly four categories.
+                _Colors = new Color[AlarmCategoriesCount + 1];
+                _Colors[(int)AlarmCategory.Failure] = Color.FromArgb(255, 240, 240);
+                _Colors[(int)AlarmCategory.FunctionCheck] = Color.FromArgb(255, 240, 220);
+                _Colors[(int)AlarmCategory.OOS] = Color.FromArgb(255, 255, 240);
+                _Colors[(int)AlarmCategory.Maintenance] = Color.FromArgb(245, 252, 255);
+                _Colors[4] = Color.FromArgb(240, 255, 240);
+            }
+            #endregion
+
+            #region method
+
+            /// <summary>
+            /// Из категории предупреждения.
+            /// </summary>
+            /// <param name="category">The category.</param>
+            /// <returns></returns>
+            public static Color FromAlarmCategory(AlarmCategory category)
+            {
+                return _Colors[(int)category];
+            }
+            /// <summary>
+            /// Симуляция - цвет.
+            /// </summary>
+            public static Color Simulation
+            {
+                get
+                {
+                    return _Colors[4];
+                }
+            }
+            #endregion
+        }
+
+        /// <summary>
+        /// Картинки
+        /// </summary>
+        sealed internal class Icons
+        {
+            #region fields
+            /// <summary>
+            /// Массив картинок категорий
+            /// </summary>
+            private static readonly Image[] _CategoryIcons;
+            #endregion
+
+            #region ctor
+            /// <summary>
+            /// Инициализирует static переменные класса.
+            /// </summary>
+            static Icons()
+            {
+                // Images load on first use of Icons; a missing resource makes the type initializer
+                // throw on every later use.
+                _CategoryIcons = new Image[AlarmCategoriesCount];
+                _CategoryIcons[(int)AlarmCategory.Failure] = ExtractImage("Resources.FMCS_failure.gif");
+                _CategoryIcons[(int)AlarmCategory.FunctionCheck] = ExtractImage("Resources.FMCS_check.gif");
+                _CategoryIcons[(int)AlarmCategory.Maintenance] = ExtractImage("Resources.FMCS_maintenance.gif");
+                _CategoryIcons[(int)AlarmCategory.OOS] = ExtractImage("Resources.FMCS_outofspec.gif");
+            }
+            #endregion
+            #region methods
+            public static Image FromAlarmCategory(AlarmCategory alarmCategory)
+            {
+                return _CategoryIcons[(int)alarmCategory];
+            }
+            #endregion
+        }
+        #endregion
+    }
+}
