@@ -13,7 +13,6 @@ using ZenbeFen.SDKModule.FF912Control.GUI;
 using ZenbeFen.SDKModule.FF912Control.Observation;
 
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
-using ZenbeFen.SDKModule.FF912Control.ModuleTypes.Layout;
 using ZenbeFen.SDKModule.FF912Control.SDKBridge;
 
 

@@ -1,5 +1,7 @@
 using System;
-using ZenbeFen.SDKModule.FF912Control.ModuleTypes.DDNames;
+using System.IO;
+using ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping;
+using static ZenbeFen.SDKModule.FF912Control.ModuleTypes.DDNames;
 using ZenbeFen.SDKModule.FF912Control;
 
 
@@ -124,6 +126,49 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
         private string _LocalizationScope;
         private DS89 _DD_Simulation;
         private GlobalParam _Global_Param;
+
+        /// <summary>
+        /// Parses the init string and reads the configuration file it names from dataPath,
+        /// validated against the schema when one is named. On failure LastError holds the reason.
+        /// </summary>
+        public bool Analyse(string dataPath, string initString)
+        {
+            Parser parser = new Parser(initString);
+            if (!parser.IsSuccesful)
+            {
+                _LastError = parser.ParsingError;
+                return false;
+            }
+            _InitString = initString;
+            _DataPath = dataPath;
+            _IsAccessOnline = parser[Attributes.Access] == PredefinedValues.Access.Online;
+            _LogVisible = parser[Attributes.LogVisible] == PredefinedValues.LogVisible.True;
+            _EntryPoint = parser[Attributes.EntryPoint];
+            // The init string names no localization scope; the entry point is the page the module
+            // sits on.
+            _LocalizationScope = _EntryPoint;
+            _ConfigurationFile = Path.Combine(dataPath, parser[Attributes.Configuration] ?? string.Empty);
+            string schemaName = parser[Attributes.ConfigurationSchema];
+            _SchemaFile = (schemaName == null) ? null : Path.Combine(dataPath, schemaName);
+
+            FF912Config config = ReadConfigfile.ReadFF912DiagnosticEvents(_ConfigurationFile, _SchemaFile, _SchemaFile != null);
+            if (config == null)
+            {
+                // The serializer's message gives the position; the inner one gives the reason.
+                Exception error = ReadConfigfile.LastError;
+                _LastError = (error.InnerException == null) ? error.Message : error.Message + " " + error.InnerException.Message;
+                return false;
+            }
+            ConfigParams p = config.ConfigParams;
+            _DD_DiagnosticEventConfig = new string[] {
+                p.DDParam01, p.DDParam02, p.DDParam03, p.DDParam04, p.DDParam05,
+                p.DDParam06, p.DDParam07, p.DDParam08, p.DDParam09, p.DDParam10,
+                p.DDParam11, p.DDParam12, p.DDParam13, p.DDParam14, p.DDParam15 };
+            ParametersOnPageSimualtion simulation = config.ParametersOnPageSimualtion;
+            _DD_Simulation = new DS89(simulation.DiagnosticSimulateValue, simulation.DiagnosticValue, simulation.Enable);
+            _Global_Param = new GlobalParam(config.GlobalParams.HardwareLock);
+            return true;
+        }
 
         public string InitString
         {

@@ -71,8 +71,11 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
                 }
             }
 
-            ParsingError = EnsureAbsenceOfObsoleteAttributes();
-            IsSuccesful  = ParsingError == null;
+            if (IsSuccesful)
+            {
+                ParsingError = EnsureAbsenceOfObsoleteAttributes();
+                IsSuccesful  = ParsingError == null;
+            }
             if (!IsSuccesful) return;
 
             // Defaults are added only after the loop, so a default can never trigger the duplicate

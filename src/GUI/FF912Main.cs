@@ -795,6 +795,62 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             RestoreEditMode();
         }
 
+        private void buttonApply_Click(object sender, EventArgs e)
+        {
+            foreach (AlarmCategory alarmcategory in Constants.AlarmCategories)
+            {
+                // Bits: a category's enable or broadcast value is written when any row changed it;
+                // the cells hold the device's bits plus the edits.
+                foreach (ParameterMeaning parameterMeaning in new[] { ParameterMeaning.Enable, ParameterMeaning.Broadcast })
+                {
+                    bool isDirty = false;
+                    uint newValue = 0;
+                    for (int i = c_StartingIndex; i < _RowsForBits.Length; i++)
+                    {
+                        SingleRow row = _RowsForBits[i];
+                        SingleCell cell = row.GetCellByCategory(alarmcategory);
+                        isDirty |= row.IsDirty(alarmcategory, parameterMeaning);
+                        bool isChecked = (parameterMeaning == ParameterMeaning.Enable) ? cell.IsEnabledChecked : cell.IsBroadcastingChecked;
+                        if (isChecked)
+                        {
+                            newValue |= Constants.Uint32ValuesForSingleBits[i];
+                        }
+                    }
+                    if (isDirty)
+                    {
+                        _DataReceiver.BitEnumChangedByUser(parameterMeaning, alarmcategory, newValue);
+                    }
+                }
+
+                // Priorities
+                ILastValueSinchronizable priorityBox = _PriorityBox[(int)alarmcategory];
+                if (priorityBox.IsDirty)
+                {
+                    _DataReceiver.PriorityChangedByUser(alarmcategory, _PriorityBox[(int)alarmcategory].Value);
+                    priorityBox.Synchronize(false);
+                }
+            }
+
+            // Diagnostic events
+            for (int i = c_StartingIndex; i < _ConfigurableAreaRows.Length; i++)
+            {
+                SingleRow row = _ConfigurableAreaRows[i];
+                if (row.IsDirtyDiagnosticEvent())
+                {
+                    _DataReceiver.DiagnosticEventChangedByUser(row.BitNumber, row.CurrentDiagnosticEvent.EventNumber);
+                }
+            }
+
+            // The applied values become the new baseline of every configuration row.
+            for (int i = c_StartingIndex; i < _RowsForBits.Length; i++)
+            {
+                ((ILastValueSinchronizable)_RowsForBits[i]).Synchronize(false);
+            }
+
+            SetButtonsState(false);
+            RestoreEditMode();
+        }
+
         public void SetButtonsState(bool isEnabled)
         {
             buttonApply.Enabled = isEnabled;
@@ -902,6 +958,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
             for (int i = 0; i < _PriorityBox.Length; i++)
             {
+                _PriorityBox[i].Text = DefaultStrings.GetString(StringId.AlarmCategory_Priority);
                 _PriorityBox[i].SetTooltips(toolTip1, DefaultStrings.GetString(StringId.AlarmCategory_Priority_Tooltip));
             }
         }

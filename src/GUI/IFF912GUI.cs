@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MyHost = ZenbeFen.SDKModule.FF912Control.GUI.FF912Main;
 
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
-using ZenbeFen.SDKModule.FF912Control.ModuleTypes.Layout;
 using ZenbeFen.SDKModule.FF912Control.Observation;
 
 namespace ZenbeFen.SDKModule.FF912Control.GUI

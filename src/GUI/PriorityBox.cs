@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenbeFen.SDKModule.FF912Control.Observation;
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
-using SystemError = ZenbeFen.SDKModule.FF912Control.Observation.Error;
 
 namespace ZenbeFen.SDKModule.FF912Control.GUI
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenbeFen.SDKModule.FF912Control.Observation;
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
-using SystemError = ZenbeFen.SDKModule.FF912Control.Observation.Error;
 
 namespace ZenbeFen.SDKModule.FF912Control.GUI
 {
@@ -14,6 +13,15 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     internal sealed class SimulationRow: UserControl, ILastValueSinchronizable
     {
         private const int labelMaxLength = 30;
+
+        /// <summary>
+        /// The check boxes of a simulation cell: the simulated bit and the device's bit.
+        /// </summary>
+        public enum ConfiguratorCellMeaning
+        {
+            SimulateValue = (int)SingleCell.CheckBoxIndex.SimulationValue,
+            Value = (int)SingleCell.CheckBoxIndex.SimulationStatus
+        }
 
         public event OnSimulationChangedDelegate OnSimulationChanged;
         public delegate void OnSimulationChangedDelegate(SimulationRow sender, int bitNumber, bool isChecked);
@@ -109,7 +117,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 this.labelBitNumberRight.Text = BitNumberRight.ToString();
 
             // Single Cell Left / Right
-            _Cells = new SingleCell[(int) AlarmCategory.Max];
+            _Cells = new SingleCell[2];
             CreateCells();
 
             // Reposition Panel in the middle

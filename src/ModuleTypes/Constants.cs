@@ -81,6 +81,37 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         public readonly static Size PageSize;
         #endregion
 
+        #region ctor
+        /// <summary>
+        /// Инициализирует static переменные класса: категории, биты, суффиксы, размеры и картинку грязи.
+        /// </summary>
+        static Constants()
+        {
+            AlarmCategories = Enum.GetValues(typeof(AlarmCategory));
+            AlarmCategoriesCount = 4;
+            Uint32ValuesForSingleBits = new uint[32];
+            for (int i = 0; i < Uint32ValuesForSingleBits.Length; i++)
+            {
+                Uint32ValuesForSingleBits[i] = 1u << i;
+            }
+            // Indexed by AlarmCategory; the names FDAlarmMatrix and the FD_{0}_* tooltips use.
+            _CategorySuffix = new[] { "FAIL", "CHECK", "OFFSPEC", "MAINT" };
+            DirtyColumnWidth = 32;
+            SeparatorWidth = 2;
+            SeparatorHeight = 4;
+            CellSize = new Size(112, 20);
+            CheckBoxSize = new Size(16, 20);
+            WidthOfBackground = 112;
+            HeaderColumnSize = new Size(112, 144);
+            WidthOfBitNumber = 32;
+            WidthOfBitNumberWithSeparator = 40;
+            PageSize = new Size(768, 518);
+            ColumnDiagnosticEventWidth = 288;
+            MainControlBounds = new Rectangle(0, 0, 776, 584);
+            DirtyIcon = ExtractImage("Resources.dirty.gif");
+        }
+        #endregion
+
         #region methods
         /// <summary>
         /// Gets the suffix.

@@ -1,7 +1,7 @@
 using System;
 using ZenbeFen.SDKModule.FF912Control.SDKBridge;
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
-using ZenbeFen.SDKModule.FF912Control.ModuleTypes.DDNames;
+using static ZenbeFen.SDKModule.FF912Control.ModuleTypes.DDNames;
 using ZenbeFen.SDKModule.FF912Control.GUIBO;
 
 namespace ZenbeFen.SDKModule.FF912Control.Observation

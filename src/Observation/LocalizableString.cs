@@ -23,27 +23,27 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			// are 0 to n-1 with no gaps.
 			_Strings = new string[enumNames.Length];
 						
-			_Strings[(int)StringId.AreaStandard]										= "Standard Area";
-			_Strings[(int)StringId.AreaConfigurable]									= "Configurable Area";
-			_Strings[(int)StringId.GroupStatus1]										= "Status 1";
-			_Strings[(int)StringId.GroupStatus2]										= "Status 2";
+			_Strings[(int)StringId.PageStandardArea]										= "Standard Area";
+			_Strings[(int)StringId.PageConfigurableArea]									= "Configurable Area";
+			_Strings[(int)StringId.PageStandardAreaStatus]										= "Status 1";
+			_Strings[(int)StringId.PageConfigurableAreaStatus]										= "Status 2";
 
-			_Strings[(int)StringId.GroupSimulation]													= "Simulation";
+			_Strings[(int)StringId.PageSimulation]													= "Simulation";
 
 
-			_Strings[(int)StringId.DiagnosticEvent_Bit_1]											= "Failure";
-			_Strings[(int)StringId.DiagnosticEvent_Bit_2]											= "Function Check";
-			_Strings[(int)StringId.DiagnosticEvent_Bit_3]											= "Out of Specification";
-			_Strings[(int)StringId.DiagnosticEvent_Bit_4]											= "Maintenance Required";
-			_Strings[(int)StringId.ItemPriority]													= "Priority";
-			_Strings[(int)StringId.ItemEnable]														= "enable";
-			_Strings[(int)StringId.ItemMask]														= "mask";
-			_Strings[(int)StringId.ItemActive]														= "active";
-			_Strings[(int)StringId.SimulationField]												= "simulation";
-			_Strings[(int)StringId.ActiveField]														= "active";
-			_Strings[(int)StringId.PriorityMethod]														= "Defines priority of the alarm message FD_{0}_PRI";
-			_Strings[(int)StringId.EnableMethod]														= "Alarm detection enabled FD_{0}_MAP";
-			_Strings[(int)StringId.MaskMethod]															= "Alarm broadcast / message enabled FD_{0}_MASK";
+			_Strings[(int)StringId.AlarmCategory_Failure]											= "Failure";
+			_Strings[(int)StringId.AlarmCategory_FunctionCheck]											= "Function Check";
+			_Strings[(int)StringId.AlarmCategory_OutOfSpecification]											= "Out of Specification";
+			_Strings[(int)StringId.AlarmCategory_MaintenanceRequired]											= "Maintenance Required";
+			_Strings[(int)StringId.AlarmCategory_Priority]													= "Priority";
+			_Strings[(int)StringId.AlarmCategory_Enable]														= "enable";
+			_Strings[(int)StringId.AlarmCategory_Broadcast]														= "mask";
+			_Strings[(int)StringId.AlarmCategory_Active]														= "active";
+			_Strings[(int)StringId.Simulation]												= "simulation";
+			_Strings[(int)StringId.SimulationActive]														= "active";
+			_Strings[(int)StringId.AlarmCategory_Priority_Tooltip]														= "Defines priority of the alarm message FD_{0}_PRI";
+			_Strings[(int)StringId.AlarmCategory_Enable_Tooltip]														= "Alarm detection enabled FD_{0}_MAP";
+			_Strings[(int)StringId.AlarmCategory_Broadcast_Tooltip]															= "Alarm broadcast / message enabled FD_{0}_MASK";
 			_Strings[(int)StringId.DiagnosticEvent]												= "Diagnostic Event";
 
 			//16 - 19
@@ -68,8 +68,8 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			_Strings[(int)StringId.DiagnosticEvent_Bit_30]												= "Lowest Severity Configuration";
 			_Strings[(int)StringId.DiagnosticEvent_Bit_31]												= "Lowest Severity Process";
 
-			_Strings[(int)StringId.ApplyButton]															= "Apply";
-			_Strings[(int)StringId.CancelButton]														= "Cancel";
+			_Strings[(int)StringId.Apply]															= "Apply";
+			_Strings[(int)StringId.Cancel]														= "Cancel";
 			
 			
 		}
