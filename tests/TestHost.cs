@@ -85,6 +85,15 @@ namespace FF912Control.Tests
             return Row(bit).GetCellByCategory(category);
         }
 
+        /// <summary>
+        /// The status row of a bit (1-31).
+        /// </summary>
+        public SingleRow StatusRow(int bit)
+        {
+            return (bit < 16) ? Field<SingleRow[]>(Main, "_ConfigurableAreaStatusRows")[bit]
+                              : Field<SingleRow[]>(Main, "_StandardAreaStatusRows")[bit - 16];
+        }
+
         public static bool IsChecked(SingleCell cell, string checkBox)
         {
             return Field<CheckBox>(cell, checkBox).Checked;

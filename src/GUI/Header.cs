@@ -32,7 +32,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             Width = Constants.PageSize.Width;
             Height = Constants.HeaderColumnSize.Height;
 
-            panelStatus.Dock = DockStyle.Left;
+            panelStatus.Dock = DockStyle.Right;
             panelStatus.Width = Constants.DirtyColumnWidth;
 
             panelColumns.Width = Constants.AlarmCategoriesCount * Constants.HeaderColumnSize.Width;
@@ -45,12 +45,12 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             {
                 var h = new HeaderColumn(category, behavior);
 
-                h.Dock = DockStyle.Left;
+                h.Dock = DockStyle.Right;
                 h.Visible = true;
                 h.Width = Constants.HeaderColumnSize.Width;
                 h.Parent = panelColumns;
-                // Each new left-docked column is sent to the back, so it is docked first and the
-                // columns appear in enum order from left to right.
+                // Each new right-docked column is sent to the back, so it is docked before the
+                // earlier ones and the columns appear in enum order from left to right.
                 h.SendToBack();
 
                 _Columns[(int)category] = h;
@@ -153,13 +153,13 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             this.labelBitNumber.Text = "Bit#";
             this.labelBitNumber.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // this.panelColumns 
-            this.panelColumns.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panelColumns.Dock = System.Windows.Forms.DockStyle.Right;
             this.panelColumns.Location = new System.Drawing.Point(272, 0);
             this.panelColumns.Name = "panelColumns";
             this.panelColumns.Size = new System.Drawing.Size(416, 160);
             this.panelColumns.TabIndex = 18;
             // this.panelStatus 
-            this.panelStatus.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panelStatus.Dock = System.Windows.Forms.DockStyle.Right;
             this.panelStatus.Location = new System.Drawing.Point(688, 0);
             this.panelStatus.Name = "panelStatus";
             this.panelStatus.Size = new System.Drawing.Size(32, 160);

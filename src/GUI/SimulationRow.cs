@@ -55,7 +55,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                  Constants.ColumnDiagnosticEventWidth;
             _PanelDirty = new Panel();
             _PanelDirty.Parent = this;
-            _PanelDirty.Dock = DockStyle.Left;
+            _PanelDirty.Dock = DockStyle.Right;
             _PanelDirty.Size = new System.Drawing.Size(Constants.DirtyColumnWidth, Constants.CellSize.Height);
             _PanelDirty.BringToFront();
             _PanelDirty.Visible = true;
