@@ -332,8 +332,6 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         {
             CheckRange(bitNumber);
             _EditedByUser = true;
-            // The previous state is copied to the last-value array before it is overwritten.
-            _SimulateValueLast[bitNumber] = _SimulateValue[bitNumber];
             _SimulateValue[bitNumber] = isChecked;
 
             if (OnBitsChanged != null)
@@ -398,9 +396,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                     _SimulateValue[i] = _SimulateValueLast[i];
                 }
                 _DisableEventProcessing = true;
-                // _LastValue is used here as a combo index, while the update methods store an item
-                // Value in it. The two agree only when each item's Value equals its position.
-                _ComboBox.SelectedIndex = _LastValue;
+                // _LastValue holds an item Value, so the item with that Value is selected again.
+                _ComboBox.SelectedItem = LookupItem(_LastValue);
                 _DisableEventProcessing = false;
             }
             else
@@ -409,9 +406,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                 {
                     _SimulateValueLast[i] = _SimulateValue[i];
                 }
-                // Convert.ToByte throws when SelectedIndex is -1, that is, when nothing is
-                // selected.
-                _LastValue = Convert.ToByte(_ComboBox.SelectedIndex);
+                // With nothing selected this stores the uninitialized value.
+                _LastValue = CurrentModeValue;
             }
             // Every row must implement ILastValueSinchronizable; otherwise the as-cast yields null
             // and IsDirty throws.
@@ -429,9 +425,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         {
             get
             {
-                // Mode dirtiness compares the stored value with the selected index, under the same
-                // Value-equals-index assumption as Synchronize.
-                bool result = _LastValue != _ComboBox.SelectedIndex;
+                // Mode dirtiness compares the stored item Value with the selected item's Value.
+                bool result = _LastValue != CurrentModeValue;
                 return result;
             }
         }
