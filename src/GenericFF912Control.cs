@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using ZenbeFen.JobManager;
@@ -149,6 +150,26 @@ namespace ZenbeFen.SDKModule.FF912Control
             _Controller.ShutDown();
             base.OnRelease();
         }
+
+        #region COM registration
+        /// <summary>
+        /// Run by the registration tool when the assembly is registered for COM.
+        /// </summary>
+        [ComRegisterFunction]
+        private static void RegisterFunction(Type type)
+        {
+            ComRegisterHelper.Register(type);
+        }
+
+        /// <summary>
+        /// Run by the registration tool when the assembly is unregistered.
+        /// </summary>
+        [ComUnregisterFunction]
+        private static void UnregisterFunction(Type type)
+        {
+            ComRegisterHelper.Unregister(type);
+        }
+        #endregion
 
         #region Component Designer generated code
         /// <summary>

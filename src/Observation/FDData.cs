@@ -105,7 +105,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 				foreach(DictionaryEntry entry in _diagnosticEventObserverByIndex)
 				{
 					FDDiagnosticEvent diagnosticEvent = entry.Value as FDDiagnosticEvent;
-					completedSuccessfully = diagnosticEvent.UnRegisterObserver(container);
+					completedSuccessfully = diagnosticEvent.UnregisterObservers(container);
 					if (!completedSuccessfully) break;
 				}
 			}
