@@ -96,6 +96,8 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             }
             // Indexed by AlarmCategory; the names FDAlarmMatrix and the FD_{0}_* tooltips use.
             _CategorySuffix = new[] { "FAIL", "CHECK", "OFFSPEC", "MAINT" };
+            // Cells and header columns are 112 wide, so a priority box shows its value beside its
+            // 54-pixel caption; the page holds the event column, four cells and the dirty column.
             DirtyColumnWidth = 32;
             SeparatorWidth = 2;
             SeparatorHeight = 4;
