@@ -14,7 +14,7 @@ namespace FF912Control.Tests
     /// </summary>
     public class EditTests
     {
-        private const string Block = "__RESOURCE_BLOCK_2.0.";
+        private static readonly string Block = DDNames.S_BlockPrefix;
 
         private static string[] Writes(TestHost host)
         {

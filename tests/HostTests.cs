@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using Xunit;
 using ZenbeFen.SDKModule.FF912Control;
 using ZenbeFen.SDKModule.FF912Control.GUI;
+using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
 
 namespace FF912Control.Tests
 {
@@ -15,7 +16,7 @@ namespace FF912Control.Tests
     /// </summary>
     public class HostTests
     {
-        private const string WriteLock = "__RESOURCE_BLOCK_2.0.WRITE_LOCK";
+        private static readonly string WriteLock = DDNames.S_BlockPrefix + "WRITE_LOCK";
 
         [Fact]
         public void HardwareWriteLock_LocksAndUnlocksPagesAndButtons()

@@ -13,7 +13,7 @@ namespace FF912Control.Tests
     /// </summary>
     public class PageTests
     {
-        private const string Block = "__RESOURCE_BLOCK_2.0.";
+        private static readonly string Block = DDNames.S_BlockPrefix;
 
         [Fact]
         public void ConfigurationPages_ShowEnableBroadcastBitsAndPriority()
