@@ -277,7 +277,8 @@ namespace ZenbeFen.SDKModule.FF912Control
             }
             else
             {
-                _RegisteredSubscribers.Add(handle, callBackReceiver);
+                // A further handle for a known string id is routed to the enum-list callback too.
+                this._HandleToStringId.Add(handle, stringId);
             }
             bool rslt = ComponentManager.AddComponent(stringId, observer);
             return rslt; 
@@ -293,6 +294,12 @@ namespace ZenbeFen.SDKModule.FF912Control
             // observers are keyed by handle.
             bool isEnum   = _RegisteredEnumListSubscribers.ContainsKey(name);
             bool isSingleLabel = _RegisteredLabelSubscribers.ContainsKey(name);
+            // A label or enum-list handle maps to its string id, so a late update or a new
+            // registration of the handle finds no stale entry.
+            if (name.Equals(_HandleToStringId[handle]))
+            {
+                _HandleToStringId.Remove(handle);
+            }
             if (isSingle)
             {
                 if (_RegisteredSubscribers.Contains(handle))

@@ -153,6 +153,11 @@ namespace FF912Control.Tests
             synchronizable.Synchronize(false);
             Assert.Equal(12u, box.Value);
             Assert.False(synchronizable.IsDirty);
+
+            numeric.Value = 3;
+            box.ResetValue();
+            Assert.Equal(5u, box.Value);
+            Assert.False(synchronizable.IsDirty);
         }
 
         [Fact]
@@ -161,21 +166,22 @@ namespace FF912Control.Tests
             FF912Main main = new FF912Main();
             SimulationLogic logic = new SimulationLogic(main.HeaderSimulation.SimulationLabel, main.HeaderSimulation.SimulationChoice,
                 main.HeaderSimulation.PictureDirty, main.SimulationRows);
-            logic.UpdateCheckBoxes(SimulationMeaning.SimulateValue, (1u << 17) | (1u << 2));
+            // Bit 0 has no visible cell, but the device's bit 0 is written back as it is.
+            logic.UpdateCheckBoxes(SimulationMeaning.SimulateValue, (1u << 17) | (1u << 2) | 1u);
             logic.UpdateCheckBoxes(SimulationMeaning.Value, 1u << 9);
-            Assert.Equal((1u << 17) | (1u << 2), logic.CurrentBitsValue());
+            Assert.Equal((1u << 17) | (1u << 2) | 1u, logic.CurrentBitsValue());
 
             Click(main.SimulationRows[5][Origin.Configurable], "_CheckBoxSimulateValue");
             Click(main.SimulationRows[1][Origin.Standard], "_CheckBoxSimulateValue");
-            Assert.Equal((1u << 5) | (1u << 2), logic.CurrentBitsValue());
+            Assert.Equal((1u << 5) | (1u << 2) | 1u, logic.CurrentBitsValue());
 
             // An edit taken back and cancelled leaves the device's bits.
             Click(main.SimulationRows[4][Origin.Standard], "_CheckBoxSimulateValue");
             Click(main.SimulationRows[4][Origin.Standard], "_CheckBoxSimulateValue");
             ((ILastValueSinchronizable)logic).Synchronize(true);
-            Assert.Equal((1u << 17) | (1u << 2), logic.CurrentBitsValue());
+            Assert.Equal((1u << 17) | (1u << 2) | 1u, logic.CurrentBitsValue());
             Click(main.SimulationRows[7][Origin.Configurable], "_CheckBoxSimulateValue");
-            Assert.Equal((1u << 17) | (1u << 7) | (1u << 2), logic.CurrentBitsValue());
+            Assert.Equal((1u << 17) | (1u << 7) | (1u << 2) | 1u, logic.CurrentBitsValue());
             main.Dispose();
         }
     }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using CWGenericSDKModule;
 using Microsoft.Win32;
 using Xunit;
 using ZenbeFen.SDKModule.FF912Control;
@@ -30,7 +31,7 @@ namespace FF912Control.Tests
                 host.Device.Set(WriteLock, "1");
                 TestHost.Pump();
                 Assert.All(tabs.TabPages.Cast<TabPage>(), page => Assert.True(page.Enabled));
-                Assert.True(host.Main.ButtonCancel.Enabled);
+                Assert.False(host.Main.ButtonCancel.Enabled);
             }
         }
 
@@ -53,6 +54,11 @@ namespace FF912Control.Tests
             {
                 host.Control.Release();
                 Assert.Equal(0, host.Control.ComponentManager.Count);
+
+                // A late label update is dropped, and the control can be initialised again.
+                host.Control.OnUpdate(0, enumLabelModuleObserverType.Label, "Late");
+                host.Control.Initialize();
+                Assert.Equal(94, host.Control.ComponentManager.Count);
             }
         }
 

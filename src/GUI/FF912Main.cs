@@ -72,6 +72,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         private bool _editModeBitsActive = false;
         private bool _editModePrioritiesActive = false;
         private bool _editModeDiagnosticEventsActive = false;
+        private bool _ButtonsEnabledByEdits = false;
 
         private ToolTip toolTip1;
 
@@ -305,6 +306,10 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _frmInfo.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -595,7 +600,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                     DumpParents();
                 }
 
-                if (0u > newValue && newValue <= 15u)
+                if (newValue > 15u)
                 {
                     throw new ArgumentException(String.Format("Expected priority value in range[0,15] received {0} ", newValue));
                 }
@@ -853,6 +858,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public void SetButtonsState(bool isEnabled)
         {
+            _ButtonsEnabledByEdits = isEnabled;
             buttonApply.Enabled = isEnabled;
             buttonCancel.Enabled = isEnabled;
         }
@@ -1182,9 +1188,9 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             pageStandardArea.Enabled = !isLocked;
             pageStandardAreaStatus.Enabled = !isLocked;
 
-            // mind that only the apply and cancel button will be locked within this parameters
-            buttonApply.Enabled = !isLocked;
-            buttonCancel.Enabled = !isLocked;
+            // Locking disables Apply and Cancel; unlocking gives them back the state the edits set.
+            buttonApply.Enabled = !isLocked && _ButtonsEnabledByEdits;
+            buttonCancel.Enabled = !isLocked && _ButtonsEnabledByEdits;
         }
         #endregion
     }

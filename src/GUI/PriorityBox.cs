@@ -125,8 +125,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         public void ResetValue()
         {
             _UpdatingFormDevice = true;
-            // Restores the last key-press snapshot; _LastValueFromDevice is left as it is.
-            _NumericUpDown.Value = _TemporaryValue;
+            // Restores the last value from the device, which the cleared dirty icon stands for.
+            _NumericUpDown.Value = _LastValueFromDevice;
             _PbAnyModifications.Image = null;
             _UpdatingFormDevice = false;
         }

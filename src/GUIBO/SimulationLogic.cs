@@ -47,11 +47,10 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         /// <exception cref="System.ArgumentException">Expected bitNumber in range[0,{0}] received {1}.ToFormat(CountOfBits,value)</exception>
         private static void CheckRange(int bitNumber)
         {
-            // Bit numbers run from 0 to 31, but a value of 32 also passes this check and then
-            // indexes past the 32-element arrays.
-            if ((0 > bitNumber) || (bitNumber > C_CountOfBits))
+            // Bit numbers run from 0 to 31, the indexes of the 32-element arrays.
+            if ((0 > bitNumber) || (bitNumber >= C_CountOfBits))
             {
-                throw new ArgumentException(string.Format("Expected bitNumber in range[0,{0}] received {1}", C_CountOfBits, bitNumber));
+                throw new ArgumentException(string.Format("Expected bitNumber in range[0,{0}] received {1}", C_CountOfBits - 1, bitNumber));
             }
         }
 
@@ -263,8 +262,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             {
                 return;
             }
-            // The loop stops before i == 0, so bit 0 is never updated from the device value.
-            for (byte i = Convert.ToByte(GUIController.s_NumberOfBitsInBitEnum - 1); i > 0; i--)
+            // Bit 0 has no visible cell, but it is kept too, so CurrentBitsValue writes it back.
+            for (int i = GUIController.s_NumberOfBitsInBitEnum - 1; i >= 0; i--)
             {
                 // A bit counts as set only when its single-bit mask is fully present in value.
                 bool bitEnabled = (value & Constants.Uint32ValuesForSingleBits[i]) == Constants.Uint32ValuesForSingleBits[i];

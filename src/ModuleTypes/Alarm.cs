@@ -40,11 +40,11 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         /// <exception cref="System.ArgumentException">Expected bitNumber in range[0,{0}] received {1}.ToFormat(CountOfBits,value)</exception>
         private static void CheckRange(byte bitNumber)
         {
-            // A byte is never negative, so only the upper limit matters here. The limit lets 32
-            // through, one past the last array index.
-            if ((0 > bitNumber) || (bitNumber > c_CountOfBits))
+            // A byte is never negative, so only the upper limit matters here: the last array
+            // index.
+            if ((0 > bitNumber) || (bitNumber >= c_CountOfBits))
             {
-                throw new System.ArgumentException(string.Format("Expected bitNumber in range[0,{0}] received {1}", c_CountOfBits, bitNumber));
+                throw new System.ArgumentException(string.Format("Expected bitNumber in range[0,{0}] received {1}", c_CountOfBits - 1, bitNumber));
             }
         }
         #endregion

@@ -147,9 +147,12 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         /// <returns></returns>
         public static Icon ExtractIcon(string relativeLocation)
         {
-            Stream streem = ExtractResourceStreem(relativeLocation);
-            Icon icon = new Icon(streem);
-            return icon;
+            // The icon reads the whole stream when it is built, so the stream can be closed.
+            using (Stream streem = ExtractResourceStreem(relativeLocation))
+            {
+                Icon icon = new Icon(streem);
+                return icon;
+            }
         }
         /// <summary>
         /// Извлечение потока ресурса. Если ресурс не обнаружен в сборке - FF912Control или FF912Editor, то выбрасывается исключение.

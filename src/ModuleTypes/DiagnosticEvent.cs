@@ -51,9 +51,9 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
                 arrayOfDiagnosticEvents = new DiagnosticEvent[items.Length];
                 for (int i = 0; i < items.Length; i++)
                 {
-                    // Each item must be "number=text". A missing '=' makes strings[1] throw, and a
-                    // non-numeric number makes Convert throw.
-                    string[] strings = items[i].Split(_DelimeterNameValue);
+                    // Each item must be "number=text", and the text may itself hold '='. A missing
+                    // '=' makes strings[1] throw, and a non-numeric number makes Convert throw.
+                    string[] strings = items[i].Split(_DelimeterNameValue, 2);
                     uint eventNumber = Convert.ToUInt32(strings[0]);
                     string eventText = strings[1];
                     arrayOfDiagnosticEvents[i] = new DiagnosticEvent(eventNumber, eventText);

@@ -100,7 +100,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 
 				if (!sucess_enableDisable_Label)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_EumList	, label);
+					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Label	, label);
 				}
 				
 				if (!sucess_enableDisable_enumList)
@@ -131,7 +131,8 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 										success_simulateStatus &&
 										success_enableDisable_EnumList &&
 										success_enableDisable_Handling &&
-										success_enableDisable_Value);
+										success_enableDisable_Value &&
+										success_enableDisable_Label);
 			if (!unRegisterSuccessful)
 			{
 				if (!success_simulateValue)

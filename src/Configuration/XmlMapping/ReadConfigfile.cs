@@ -34,10 +34,11 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping
         /// </summary>
         public static FF912Config ReadFF912DiagnosticEvents(string ConfigPathFile, string SchemaPathFile, bool doSchemaValidation)
         {
+            System.Xml.XmlReader reader = null;
             try
             {
                 ReadConfigfile._LastError = null;
-                System.Xml.XmlReader reader = SetupXMLReader(ConfigPathFile, SchemaPathFile, doSchemaValidation);
+                reader = SetupXMLReader(ConfigPathFile, SchemaPathFile, doSchemaValidation);
                 _XmlSerializer.UnknownAttribute += new XmlAttributeEventHandler(_XmlSerializerForServer_UnknownAttribute);
                 _XmlSerializer.UnknownElement += new XmlElementEventHandler(_XmlSerializer_UnknownElement);
                 _XmlSerializer.UnknownNode += new XmlNodeEventHandler(_XmlSerializer_UnknownNode);
@@ -50,6 +51,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping
             catch (Exception ex)
             {
                 ReadConfigfile._LastError = ex;
+                if (reader != null) reader.Close();
                 return null;
             }
         }
