@@ -88,7 +88,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         static Constants()
         {
             AlarmCategories = Enum.GetValues(typeof(AlarmCategory));
-            AlarmCategoriesCount = 4;
+            AlarmCategoriesCount = AlarmCategories.Length;
             Uint32ValuesForSingleBits = new uint[32];
             for (int i = 0; i < Uint32ValuesForSingleBits.Length; i++)
             {
