@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MyHost = ZenbeFen.SDKModule.FF912Control.GUI.FF912Main;
 
 using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
 using ZenbeFen.SDKModule.FF912Control.Observation;
