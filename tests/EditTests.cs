@@ -103,7 +103,7 @@ namespace FF912Control.Tests
             SingleCell cell = new SingleCell(Behavior.Configuration, AlarmCategory.OOS, 7);
             int userChanges = 0;
             cell.OnCheckedChanged += delegate { userChanges++; };
-            ILastValueSinchronizable synchronizable = cell;
+            ILastValueSynchronizable synchronizable = cell;
 
             cell.SetCellValue((int)SingleCell.CheckBoxIndex.Enable, true);
             Assert.False(cell.IsDirty(ParameterMeaning.Enable));
@@ -136,7 +136,7 @@ namespace FF912Control.Tests
             NumericUpDown numeric = TestHost.Field<NumericUpDown>(box, "_NumericUpDown");
             int userChanges = 0;
             box.PriorityChanged += delegate { userChanges++; };
-            ILastValueSinchronizable synchronizable = box;
+            ILastValueSynchronizable synchronizable = box;
 
             box.SetValue(5);
             Assert.False(synchronizable.IsDirty);
@@ -178,7 +178,7 @@ namespace FF912Control.Tests
             // An edit taken back and cancelled leaves the device's bits.
             Click(main.SimulationRows[4][Origin.Standard], "_CheckBoxSimulateValue");
             Click(main.SimulationRows[4][Origin.Standard], "_CheckBoxSimulateValue");
-            ((ILastValueSinchronizable)logic).Synchronize(true);
+            ((ILastValueSynchronizable)logic).Synchronize(true);
             Assert.Equal((1u << 17) | (1u << 2) | 1u, logic.CurrentBitsValue());
             Click(main.SimulationRows[7][Origin.Configurable], "_CheckBoxSimulateValue");
             Assert.Equal((1u << 17) | (1u << 7) | (1u << 2) | 1u, logic.CurrentBitsValue());

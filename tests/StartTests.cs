@@ -51,7 +51,7 @@ namespace FF912Control.Tests
             Assert.Equal("Mandatory attribute \"Access\" is missing", new Parser("LogVisible=True").ParsingError);
 
             Parser parser = new Parser("Access=Offline");
-            Assert.True(parser.IsSuccesful);
+            Assert.True(parser.IsSuccessful);
             Assert.Equal(InitSettings.PredefinedValues.EntryPoint.Default, parser[InitSettings.Attributes.EntryPoint]);
         }
     }

@@ -134,7 +134,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
         public bool Analyse(string dataPath, string initString)
         {
             Parser parser = new Parser(initString);
-            if (!parser.IsSuccesful)
+            if (!parser.IsSuccessful)
             {
                 _LastError = parser.ParsingError;
                 return false;

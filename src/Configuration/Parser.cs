@@ -8,14 +8,14 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
     /// </summary>
     internal sealed class Parser
     {
-        private static readonly char[] _DelimeterItems     = new char[] { ';' };
-        private static readonly char[] _DelimeterNameValue = new char[] { '=' };
+        private static readonly char[] _DelimiterItems     = new char[] { ';' };
+        private static readonly char[] _DelimiterNameValue = new char[] { '=' };
         private readonly StringDictionary _Settings = new StringDictionary();
         /// <summary>
         /// Readonly, so it is assigned only inside the constructor.
         /// </summary>
         public readonly string ParsingError;
-        public readonly bool IsSuccesful;
+        public readonly bool IsSuccessful;
 
         /// <summary>
         /// If attribute is set return its value, otherwise null
@@ -37,7 +37,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
         public Parser(string initString)
         {
             // parser the InitString
-            IsSuccesful = true;
+            IsSuccessful = true;
             _Settings   = new StringDictionary();
             // A null init string leaves the settings empty, and parsing then fails later because
             // Access is missing.
@@ -45,16 +45,16 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
             {
                 // Empty fragments are kept, so a trailing ';' as in "Access=Online;" leaves an
                 // empty fragment that fails the pair check.
-                string[] parsedInitString = initString.Split(_DelimeterItems);
+                string[] parsedInitString = initString.Split(_DelimiterItems);
                 for (int i=0; i < parsedInitString.Length; i++)
                 {
                     // A value that itself contains '=' splits into three parts, so "A=b=c" is
                     // rejected.
-                    string[] keyValue = parsedInitString[i].Split(_DelimeterNameValue);
+                    string[] keyValue = parsedInitString[i].Split(_DelimiterNameValue);
                     if (keyValue.Length != 2)
                     {
                         ParsingError = string.Format("Cannot find name/value pair in fragment \"{0}\"", parsedInitString[i]);
-                        IsSuccesful  = false;
+                        IsSuccessful  = false;
                         break;
                     }
                     string name  = keyValue[0];
@@ -64,38 +64,38 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration
                     if (_Settings.ContainsKey(name))
                     {
                         ParsingError = string.Format("Multiple declaration of attribute \"{0}\"", name);
-                        IsSuccesful  = false;
+                        IsSuccessful  = false;
                         break;
                     }
                     _Settings.Add(name, value);
                 }
             }
 
-            if (IsSuccesful)
+            if (IsSuccessful)
             {
                 ParsingError = EnsureAbsenceOfObsoleteAttributes();
-                IsSuccesful  = ParsingError == null;
+                IsSuccessful  = ParsingError == null;
             }
-            if (!IsSuccesful) return;
+            if (!IsSuccessful) return;
 
             // Defaults are added only after the loop, so a default can never trigger the duplicate
             // check. Access has no default and must be given.
             FillDefaultValues();
 
-            string configName = InitSettings.Attributes.Access;
-            IsSuccesful = _Settings.ContainsKey(configName);
-            if (!IsSuccesful)
+            string accessAttribute = InitSettings.Attributes.Access;
+            IsSuccessful = _Settings.ContainsKey(accessAttribute);
+            if (!IsSuccessful)
             {
-                ParsingError = string.Format("Mandatory attribute \"{0}\" is missing", configName);
+                ParsingError = string.Format("Mandatory attribute \"{0}\" is missing", accessAttribute);
                 return;
             }
-            string accessValue = _Settings[configName];
-            IsSuccesful = accessValue == InitSettings.PredefinedValues.Access.Online || accessValue == InitSettings.PredefinedValues.Access.Offline;
-            if (!IsSuccesful)
+            string accessValue = _Settings[accessAttribute];
+            IsSuccessful = accessValue == InitSettings.PredefinedValues.Access.Online || accessValue == InitSettings.PredefinedValues.Access.Offline;
+            if (!IsSuccessful)
             {
                 ParsingError = string.Format(
                     "Mandatory attribute \"{0}\" contains not allowed value \"{1}\"! Allowed only one of following: \"{2}\" or \"{3}\".",
-                    configName,
+                    accessAttribute,
                     accessValue,
                     InitSettings.PredefinedValues.Access.Online,
                     InitSettings.PredefinedValues.Access.Offline);

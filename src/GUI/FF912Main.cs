@@ -345,9 +345,9 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             base.OnPaint(e);
         }
 
-        public void SetDataReceiver(IFDObservationBO dataReseiver)
+        public void SetDataReceiver(IFDObservationBO dataReceiver)
         {
-            _DataReceiver = dataReseiver;
+            _DataReceiver = dataReceiver;
         }
 
         /// <summary>
@@ -751,7 +751,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             {
                 // Only priority boxes with unapplied changes are reverted to the last device
                 // value.
-                ILastValueSinchronizable priorityBox = _PriorityBox[(int)alarmcategory];
+                ILastValueSynchronizable priorityBox = _PriorityBox[(int)alarmcategory];
                 if (priorityBox.IsDirty)
                 {
                     priorityBox.Synchronize(true);
@@ -762,7 +762,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             for (int i = c_StartingIndex; i < _RowsForBits.Length; i++)
             {
                 SingleRow row = _RowsForBits[i];
-                ILastValueSinchronizable bitRow = row;
+                ILastValueSynchronizable bitRow = row;
 
                 // Read before Synchronize so the decision reflects the row state before it is
                 // reverted.
@@ -828,7 +828,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 }
 
                 // Priorities
-                ILastValueSinchronizable priorityBox = _PriorityBox[(int)alarmcategory];
+                ILastValueSynchronizable priorityBox = _PriorityBox[(int)alarmcategory];
                 if (priorityBox.IsDirty)
                 {
                     _DataReceiver.PriorityChangedByUser(alarmcategory, _PriorityBox[(int)alarmcategory].Value);
@@ -849,7 +849,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             // The applied values become the new baseline of every configuration row.
             for (int i = c_StartingIndex; i < _RowsForBits.Length; i++)
             {
-                ((ILastValueSinchronizable)_RowsForBits[i]).Synchronize(false);
+                ((ILastValueSynchronizable)_RowsForBits[i]).Synchronize(false);
             }
 
             SetButtonsState(false);
@@ -926,7 +926,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             s_CountOfCallsBitChangedInDevice = 0;
         }
 
-        #region Locasiation
+        #region Localization
 
         private void SetDefaultTexts()
         {
@@ -949,8 +949,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 header.SetLabels(ParameterMeaning.Active, DefaultStrings.GetString(StringId.AlarmCategory_Active));
                 header.SetLabels(ParameterMeaning.Priority, DefaultStrings.GetString(StringId.AlarmCategory_Priority));
 
-                header.SetTootips(toolTip1, ParameterMeaning.Enable, DefaultStrings.GetString(StringId.AlarmCategory_Enable_Tooltip));
-                header.SetTootips(toolTip1, ParameterMeaning.Broadcast, DefaultStrings.GetString(StringId.AlarmCategory_Broadcast_Tooltip));
+                header.SetTooltips(toolTip1, ParameterMeaning.Enable, DefaultStrings.GetString(StringId.AlarmCategory_Enable_Tooltip));
+                header.SetTooltips(toolTip1, ParameterMeaning.Broadcast, DefaultStrings.GetString(StringId.AlarmCategory_Broadcast_Tooltip));
 
                 header.SetAlarmCategoryLabel(AlarmCategory.Failure, DefaultStrings.GetString(StringId.AlarmCategory_Failure));
                 header.SetAlarmCategoryLabel(AlarmCategory.FunctionCheck, DefaultStrings.GetString(StringId.AlarmCategory_FunctionCheck));
@@ -1036,7 +1036,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                         ParameterMeaning parameterMeaning = ParameterMeaning.Enable;
                         for (int i = 0; i < _Headers.Length; i++)
                         {
-                            this._Headers[i].SetTootips(toolTip1, parameterMeaning, text);
+                            this._Headers[i].SetTooltips(toolTip1, parameterMeaning, text);
                         }
                     }
                     break;
@@ -1045,7 +1045,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                         ParameterMeaning parameterMeaning = ParameterMeaning.Broadcast;
                         for (int i = 0; i < _Headers.Length; i++)
                         {
-                            this._Headers[i].SetTootips(toolTip1, parameterMeaning, text);
+                            this._Headers[i].SetTooltips(toolTip1, parameterMeaning, text);
                         }
                     }
                     break;

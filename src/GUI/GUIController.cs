@@ -29,7 +29,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// <summary>
         /// header for each column, where prio is located
         /// </summary>
-        private static StringFormat s_HedlineStrFormat;
+        private static StringFormat s_HeadlineStrFormat;
 
         private static StringFormat s_InstanceNumberStrFormat;
         /// <summary>
@@ -52,9 +52,9 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// </summary>
         static GUIController()
         {
-            s_HedlineStrFormat = new StringFormat(StringFormatFlags.NoWrap);
-            s_HedlineStrFormat.Trimming = StringTrimming.EllipsisCharacter;
-            s_HedlineStrFormat.LineAlignment = StringAlignment.Center;
+            s_HeadlineStrFormat = new StringFormat(StringFormatFlags.NoWrap);
+            s_HeadlineStrFormat.Trimming = StringTrimming.EllipsisCharacter;
+            s_HeadlineStrFormat.LineAlignment = StringAlignment.Center;
 
             s_InstanceNumberStrFormat = new StringFormat(StringFormatFlags.NoWrap);
             s_InstanceNumberStrFormat.Trimming = StringTrimming.EllipsisCharacter;
@@ -223,7 +223,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             _IsLocked = isLock;
             // Locking disables the whole main view, so the grid, the header and the buttons all
             // become view-only together.
-            ConditonallyEnableControls();
+            ConditionallyEnableControls();
         }
 
         #region Internals
@@ -232,7 +232,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// Enables or disables the main view GUI control.
         /// By setting _IsLocked to true GUI becomes view-only.
         /// </summary>
-        private void ConditonallyEnableControls()
+        private void ConditionallyEnableControls()
         {
             _FF912Main.Enabled = !_IsLocked;
         }
@@ -389,7 +389,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         {
             // The simulation mode is sent only after the simulation logic has been initialized and
             // the mode was edited. Bits are sent independently whenever they are dirty.
-            ILastValueSinchronizable simulationMode = _SimulationLogic;
+            ILastValueSynchronizable simulationMode = _SimulationLogic;
             if (_SimulationLogic.Initialized && simulationMode.IsDirty)
             {
                 var newSimulationMode = _SimulationLogic.CurrentModeValue;
@@ -414,7 +414,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         private void ButtonCancel_Click(object sender, System.EventArgs e)
         {
-            ((ILastValueSinchronizable)_SimulationLogic).Synchronize(true);
+            ((ILastValueSynchronizable)_SimulationLogic).Synchronize(true);
 
             _FF912Main.SetButtonsState(false);
             _FF912Main.RestoreEditMode();

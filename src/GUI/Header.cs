@@ -108,7 +108,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                         _Columns[i].LabelEnable = text;
                         break;
                     case ParameterMeaning.Broadcast:
-                        _Columns[i].LabelBroacast = text;
+                        _Columns[i].LabelBroadcast = text;
                         break;
                     case ParameterMeaning.Active:
                         _Columns[i].LabelActive = text;
@@ -118,7 +118,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             }
         }
 
-        public void SetTootips(ToolTip toolTip, ParameterMeaning parameterMeaning, string format)
+        public void SetTooltips(ToolTip toolTip, ParameterMeaning parameterMeaning, string format)
         {
             for (var i = 0; i < _Columns.Length; i++)
             {

@@ -13,7 +13,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     internal sealed class HeaderColumn : UserControl
     {
         private const int labelMaxLength = 8;
-        private const int C_MaxLengthOfCaprion = 27;
+        private const int C_MaxLengthOfCaption = 27;
 
         private readonly AlarmCategory _AlarmCategory;
 
@@ -212,8 +212,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             set
             {
                 // Truncation happens before the padding spaces are added, so the shown text can be
-                // up to two characters longer than C_MaxLengthOfCaprion.
-                labelCaption.Text = " " + LocalizableString.Truncate(value, C_MaxLengthOfCaprion) + " ";
+                // up to two characters longer than C_MaxLengthOfCaption.
+                labelCaption.Text = " " + LocalizableString.Truncate(value, C_MaxLengthOfCaption) + " ";
             }
         }
         public string LabelEnable
@@ -223,7 +223,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 labelEnable.Text = LocalizableString.Truncate(value, labelMaxLength);
             }
         }
-        public string LabelBroacast
+        public string LabelBroadcast
         {
             set
             {

@@ -15,7 +15,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
 
 		private const int labelMaxLength = 10;
-        private const int labelMaxLength1 = 30;
+        private const int diagnosticEventLabelMaxLength = 30;
         private readonly PictureBox _PbAnyModifications;
 
         private System.Windows.Forms.Label labelEnableSimulation;
@@ -251,8 +251,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public void SetDiagnosticEventLabel(string text)
         {
-            // Both halves show the same caption, cut to labelMaxLength1 characters.
-            lblHeaderLeft2.Text = lblHeaderRight2.Text = LocalizableString.Truncate(text, labelMaxLength1);
+            // Both halves show the same caption, cut to diagnosticEventLabelMaxLength characters.
+            lblHeaderLeft2.Text = lblHeaderRight2.Text = LocalizableString.Truncate(text, diagnosticEventLabelMaxLength);
 
         }
 

@@ -30,7 +30,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     /// Views that can discard user edits (restoreLastValues) or accept them; IsDirty shows pending
     /// edits.
     /// </summary>
-    internal interface ILastValueSinchronizable
+    internal interface ILastValueSynchronizable
     {
         void Synchronize(bool restoreLastValues);
         bool IsDirty { get;}

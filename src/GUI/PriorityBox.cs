@@ -10,7 +10,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     /// Spinner for one alarm category's priority, held to 0..15; a dirty icon shows edits not yet
     /// matched to the device.
     /// </summary>
-    internal sealed class PriorityBox: UserControl, ILastValueSinchronizable
+    internal sealed class PriorityBox: UserControl, ILastValueSynchronizable
     {
         private const int labelMaxLength = 8;
         public event PriorityChangedDelegate PriorityChanged;
@@ -20,7 +20,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         private readonly AlarmCategory _AlarmCategory;
         private string tmpStringToCheck;
         private readonly PictureBox _PbAnyModifications;
-        private bool _UpdatingFormDevice;
+        private bool _UpdatingFromDevice;
         private Label labelPriority;
         /// <summary>
         /// Value captured on each key press; checkPriorityValue falls back to it when typed input
@@ -79,25 +79,25 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         }
 
-        #region ILastValueSinchronizable Members
+        #region ILastValueSynchronizable Members
 
-        bool ILastValueSinchronizable.IsDirty
+        bool ILastValueSynchronizable.IsDirty
         {
             // Dirty state is carried only by the icon image, so every path that clears dirtiness
             // must null the image.
             get { return _PbAnyModifications.Image != null; }
         }
 
-        void ILastValueSinchronizable.Synchronize(bool restoreLastValues)
+        void ILastValueSynchronizable.Synchronize(bool restoreLastValues)
         {
             _PbAnyModifications.Image = null;
             if (restoreLastValues)
             {
                 // The flag makes ValueChanged skip its handler, so restoring does not raise
                 // PriorityChanged or set the dirty icon again.
-                _UpdatingFormDevice = true;
+                _UpdatingFromDevice = true;
                 _NumericUpDown.Value = _LastValueFromDevice;
-                _UpdatingFormDevice = false;
+                _UpdatingFromDevice = false;
 
             }
         }
@@ -115,26 +115,26 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public void SetValue(UInt32 value)
         {
-            _UpdatingFormDevice = true;
+            _UpdatingFromDevice = true;
             // Setting Value before the flag is cleared keeps this device update from counting as a
             // user edit.
             _NumericUpDown.Value = _LastValueFromDevice = (decimal) value;
             _PbAnyModifications.Image = null;
-            _UpdatingFormDevice = false;
+            _UpdatingFromDevice = false;
         }
         public void ResetValue()
         {
-            _UpdatingFormDevice = true;
+            _UpdatingFromDevice = true;
             // Restores the last value from the device, which the cleared dirty icon stands for.
             _NumericUpDown.Value = _LastValueFromDevice;
             _PbAnyModifications.Image = null;
-            _UpdatingFormDevice = false;
+            _UpdatingFromDevice = false;
         }
 
         private void numUpDownPrior_ValueChanged(object sender, EventArgs e)
         {
 
-            if (_UpdatingFormDevice == true)
+            if (_UpdatingFromDevice == true)
             {
                 return; // don't execute if it's renewing after HW-read
             }

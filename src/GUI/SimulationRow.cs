@@ -10,7 +10,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     /// One row of two diagnostic event bits, standard on the left and configurable on the right,
     /// each with a simulation cell.
     /// </summary>
-    internal sealed class SimulationRow: UserControl, ILastValueSinchronizable
+    internal sealed class SimulationRow: UserControl, ILastValueSynchronizable
     {
         private const int labelMaxLength = 30;
 
@@ -71,7 +71,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             _PbAnyModifications.SendToBack();
 
             // Cells
-            _EhOnCellChanged = new SingleCell.OnChangedDelegate(cell_OnBitAssignmentChaged);
+            _EhOnCellChanged = new SingleCell.OnChangedDelegate(cell_OnBitAssignmentChanged);
             // Convert.ToByte throws OverflowException for values outside 0..255.
             this.BitNumberLeft = Convert.ToByte(bitNumberLeft);
             this.BitNumberRight = Convert.ToByte(bitNumberRight);
@@ -122,13 +122,13 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
             // Reposition Panel in the middle
             _PanelDirty.SendToBack();
-            Panel seperatingPanel = new Panel();
-            seperatingPanel.Parent = panelRight;
+            Panel separatingPanel = new Panel();
+            separatingPanel.Parent = panelRight;
             // Reads _Cells[1], so this must come after CreateCells.
-            seperatingPanel.Bounds = new Rectangle(
+            separatingPanel.Bounds = new Rectangle(
                 _Cells[1].Left + _Cells[1].Width, 0,
                 Constants.SeparatorWidth, Constants.CellSize.Height);
-            seperatingPanel.BackColor = SystemColors.ControlDark;
+            separatingPanel.BackColor = SystemColors.ControlDark;
         }
 
         private void InitializeComponent()
@@ -262,7 +262,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// <summary>
         /// True as soon as any cell reports a change; the loop stops at the first dirty cell.
         /// </summary>
-        bool ILastValueSinchronizable.IsDirty
+        bool ILastValueSynchronizable.IsDirty
         {
             get
             {
@@ -280,11 +280,11 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// <summary>
         /// Each cell syncs itself; the row's dirty icon is hidden after the loop either way.
         /// </summary>
-        void ILastValueSinchronizable.Synchronize(bool restoreLastValues)
+        void ILastValueSynchronizable.Synchronize(bool restoreLastValues)
         {
             for (int i = 0; i < _Cells.Length; i++)
             {
-                ((ILastValueSinchronizable) _Cells[i]).Synchronize(restoreLastValues);
+                ((ILastValueSynchronizable) _Cells[i]).Synchronize(restoreLastValues);
             }
             _PbAnyModifications.Hide();
         }
@@ -293,7 +293,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// Any cell change shows the row's dirty icon, then passes on the bit number of the cell
         /// that changed.
         /// </summary>
-        private void cell_OnBitAssignmentChaged(SingleCell cell, AlarmCategory alarmCategory, ParameterMeaning parameterMeaning, bool isChecked)
+        private void cell_OnBitAssignmentChanged(SingleCell cell, AlarmCategory alarmCategory, ParameterMeaning parameterMeaning, bool isChecked)
         {
             _PbAnyModifications.Show();
 

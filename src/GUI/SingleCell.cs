@@ -7,9 +7,9 @@ using ZenbeFen.SDKModule.FF912Control.ModuleTypes;
 namespace ZenbeFen.SDKModule.FF912Control.GUI
 {
 	/// <summary>
-	/// class for Behavoir.Configuration: includes 2 CheckBox elements;
-	/// class for Behavoir.Status: includes 1 CheckBox element;
-	/// class for Behavoir.Simulation: includes 2 CheckBox elements;
+	/// class for Behavior.Configuration: includes 2 CheckBox elements;
+	/// class for Behavior.Status: includes 1 CheckBox element;
+	/// class for Behavior.Simulation: includes 2 CheckBox elements;
 	/// </summary>
 	/// <example>
 	/// [__] [__] : [col1] [col2]
@@ -18,13 +18,13 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 	///            .... more lines of the same type here ...
 	/// [__] [__]
 	/// </example>
-	internal sealed class SingleCell : UserControl, ILastValueSinchronizable
+	internal sealed class SingleCell : UserControl, ILastValueSynchronizable
 	{
 		//Data Members
 		public readonly int BitNumber;
 		private readonly AlarmCategory _AlarmCategory;
 		private readonly EventHandler _EhCheckedChanged;
-		private readonly Panel _PpanelSeparator;
+		private readonly Panel _PanelSeparator;
 		private readonly CheckBox _CheckBoxEnabled;
 		private readonly CheckBox _CheckBoxActive;
 		private readonly CheckBox _CheckBoxBroadcast;
@@ -46,7 +46,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 		/// <remarks>
 		/// this state is needed to avoid recursive processing of 'chekbox_CheckedChanged' event handler
 		/// </remarks>
-		private bool _UpdatingFormDevice;
+		private bool _UpdatingFromDevice;
 		/// <summary>
 		/// Specific indexes to operate by CheckBox
 		/// </summary>
@@ -77,18 +77,18 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
 		//Construstors
 		/// <summary>
-		/// construct singe cell accordingly it's behavoir
+		/// construct singe cell accordingly it's behavior
 		/// </summary>
 		/// <remarks>
 		/// the first cell in a line always for a enable/state property
 		/// the second cell in a line always for a broadcasting/active property
 		/// the third cell in a line always for a simulating property
 		/// </remarks>
-		/// <param name="behavoir">Configuration | Simulation | Status (any possible combination will be ignored)</param>
-		public SingleCell(Behavior behavoir, AlarmCategory alarmCategory, int bitNumber)
+		/// <param name="behavior">Configuration | Simulation | Status (any possible combination will be ignored)</param>
+		public SingleCell(Behavior behavior, AlarmCategory alarmCategory, int bitNumber)
 		{
 			_AlarmCategory = alarmCategory;
-			_Behavior = behavoir;
+			_Behavior = behavior;
 			BitNumber = bitNumber;
 			InitializeComponent();
 			this.SuspendLayout();
@@ -99,11 +99,11 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 			// One handler instance is shared by every checkbox. The sender tells them apart.
 			_EhCheckedChanged = new EventHandler(checkBox_CheckedChanged);
 
-			_PpanelSeparator = new Panel();
-			_PpanelSeparator.Parent = this;
+			_PanelSeparator = new Panel();
+			_PanelSeparator.Parent = this;
 			// This draws a thin full-height separator strip at the left edge of the cell.
-			_PpanelSeparator.Bounds = new Rectangle(0, 0, Constants.SeparatorWidth, Constants.CellSize.Height);
-			_PpanelSeparator.BackColor = SystemColors.ControlDark;
+			_PanelSeparator.Bounds = new Rectangle(0, 0, Constants.SeparatorWidth, Constants.CellSize.Height);
+			_PanelSeparator.BackColor = SystemColors.ControlDark;
 
 			switch (_Behavior)
 			{
@@ -175,7 +175,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 			// SetCellValue and Synchronize(true) change Checked in code, which also raises
 			// CheckedChanged. This guard keeps those changes from marking the cell dirty and from
 			// being reported to subscribers as user edits.
-			if (_UpdatingFormDevice)
+			if (_UpdatingFromDevice)
 			{
 				return;
 			}
@@ -238,7 +238,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 		}
 
 		/// <summary>
-		/// assume that this class instanse has Behavir==Simulation,
+		/// assume that this class instanse has Behavior==Simulation,
 		/// other behaviors have no simulation check box
 		/// </summary>
 		public bool IsDirtySimulation
@@ -252,23 +252,23 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 			}
 		}
 
-		#region ILastValueSinchronizable Members
+		#region ILastValueSynchronizable Members
 		/// <summary>
 		/// With true, the checkboxes are put back to the last synchronized values. With false, the
 		/// current checkbox states become the new last values. Both ways clear the dirty flag.
 		/// </summary>
-		void ILastValueSinchronizable.Synchronize(bool restoreLastValues)
+		void ILastValueSynchronizable.Synchronize(bool restoreLastValues)
 		{
 			if (restoreLastValues)
 			{
 				// The flag must be set before assigning Checked, or each restored box would
 				// re-mark the cell dirty and fire OnCheckedChanged.
-				_UpdatingFormDevice = true;
+				_UpdatingFromDevice = true;
 				if (_CheckBoxEnabled != null) { _CheckBoxEnabled.Checked = _LastStateOfEnabled; }
 				if (_CheckBoxBroadcast != null) { _CheckBoxBroadcast.Checked = _LastStateOfBroadcasting; }
 				if (_CheckBoxSimulateValue != null) { _CheckBoxSimulateValue.Checked = _LastStateOfSimulation; }
-				// Behavoir.Status dose not have recorded state.
-				_UpdatingFormDevice = false;
+				// Behavior.Status dose not have recorded state.
+				_UpdatingFromDevice = false;
 			}
 			else
 			{
@@ -281,11 +281,11 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 			_IsDirty = false;
 		}
 
-		bool ILastValueSinchronizable.IsDirty
+		bool ILastValueSynchronizable.IsDirty
 		{
 			get { return _IsDirty; }
 		}
-		#endregion ILastValueSinchronizable Members
+		#endregion ILastValueSynchronizable Members
 		/// <summary>
 		/// use this functions while synchronize configuration with system checkbox state when alarm value is changing outside
 		/// </summary>
@@ -296,7 +296,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 		{
 			// This sets the checkbox and also its last value, so a change coming from outside is
 			// taken as the new baseline and not as an unsaved user edit.
-			_UpdatingFormDevice = true;
+			_UpdatingFromDevice = true;
 
 			CheckBox checkBoxToUpdate = null;
 			switch (checkBoxIndex)
@@ -329,7 +329,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 				checkBoxToUpdate.Checked = newValue;
 				checkBoxToUpdate.Invalidate();
 			}
-			_UpdatingFormDevice = false;
+			_UpdatingFromDevice = false;
 
 			return ret;
 		}

@@ -8,7 +8,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
-    internal sealed class SingleRow : UserControl, ILastValueSinchronizable
+    internal sealed class SingleRow : UserControl, ILastValueSynchronizable
     {
         public readonly byte BitNumber;
         private Panel panelLeft;
@@ -26,7 +26,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         private OnDiagnosticAssignmentChangedDelegate _DiagnosticAssignmentChanged;
         private OnAssignmentToCategoryChangedDelegate _AssignmentToCategoryChanged;
         private uint _LastDiagnosticEventIndex;
-        private bool _UpdatingFormDevice;
+        private bool _UpdatingFromDevice;
         private bool _FirstUpdateReceivedForList;
         private ZenbeFen.SDKModule.FF912Control.ModuleTypes.DiagnosticEvent _LastDiagnosticEvent;
         private ZenbeFen.SDKModule.FF912Control.ModuleTypes.DiagnosticEvent _CurrentDiagnosticEvent;
@@ -85,10 +85,9 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 case ModuleTypes.Behavior.Configuration:
                 {
                     this.labelDiagnosticEvent.Visible = false;
-                    ModuleTypes.Origin origin2 = origin;
-                    if (origin2 != ModuleTypes.Origin.Standard)
+                    if (origin != ModuleTypes.Origin.Standard)
                     {
-                        if (origin2 == ModuleTypes.Origin.Configurable)
+                        if (origin == ModuleTypes.Origin.Configurable)
                         {
                             this.labelDiagnosticEvent.Visible = false;
                             this._OnIndexChangedEvent = new EventHandler(this._DiagnosticEvents_SelectedIndexChanged);
@@ -123,8 +122,8 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             this._DiagnosticEvents.Visible = false;
             this.labelBitNumber.Text = this.BitNumber.ToString();
             this.labelDiagnosticEvent.Visible = true;
-            string str = Observation.LocalizableString.GetStandardAlarmText(this.BitNumber);
-            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(str, 30);
+            string standardAlarmText = Observation.LocalizableString.GetStandardAlarmText(this.BitNumber);
+            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(standardAlarmText, 30);
             this._Cells = new SingleCell[Constants.AlarmCategoriesCount];
             this.CreateCells();
             this._DiagnosticEvents.Enabled = behavior == ModuleTypes.Behavior.Configuration;
@@ -135,7 +134,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         private SingleRow(ZenbeFen.SDKModule.FF912Control.ModuleTypes.Behavior behavior)
         {
             this._Behavior = behavior;
-            this._UpdatingFormDevice = false;
+            this._UpdatingFromDevice = false;
             this._LastDiagnosticEventIndex = 0x7fffffff;
             this._FirstUpdateReceivedForList = false;
             this.InitializeComponent();
@@ -157,7 +156,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             this._PbAnyModifications.Image = Constants.DirtyIcon;
             this._PbAnyModifications.Hide();
             this._PbAnyModifications.SendToBack();
-            this._EhOnCellChanged = new SingleCell.OnChangedDelegate(this.cell_OnBitAssignmentChaged);
+            this._EhOnCellChanged = new SingleCell.OnChangedDelegate(this.cell_OnBitAssignmentChanged);
             this.labelDiagnosticEvent.Parent = this.panelLeft;
             this.labelDiagnosticEvent.Location = new Point(Constants.WidthOfBitNumberWithSeparator, 0);
             this.labelDiagnosticEvent.Height = Constants.CellSize.Height;
@@ -226,7 +225,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         private void _DiagnosticEvents_SelectedIndexChanged(object sender, EventArgs e)
         {
             ModuleTypes.DiagnosticEvent diagnosticEvent = this._DiagnosticEvents.SelectedItem as ModuleTypes.DiagnosticEvent;
-            if (this._UpdatingFormDevice)
+            if (this._UpdatingFromDevice)
             {
                 this._CurrentDiagnosticEvent = this._LastDiagnosticEvent = diagnosticEvent;
                 if (diagnosticEvent != null)
@@ -236,7 +235,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             }
             else
             {
-                if ((object) this._CurrentDiagnosticEvent != (object) diagnosticEvent)
+                if (this._CurrentDiagnosticEvent != diagnosticEvent)
                 {
                     this._CurrentDiagnosticEvent = diagnosticEvent;
                     if (this._DiagnosticAssignmentChanged != null)
@@ -248,7 +247,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             }
         }
 
-        private void cell_OnBitAssignmentChaged(SingleCell cell, ZenbeFen.SDKModule.FF912Control.ModuleTypes.AlarmCategory alarmCategory, ZenbeFen.SDKModule.FF912Control.ModuleTypes.ParameterMeaning parameterMeaning, bool isChecked)
+        private void cell_OnBitAssignmentChanged(SingleCell cell, ZenbeFen.SDKModule.FF912Control.ModuleTypes.AlarmCategory alarmCategory, ZenbeFen.SDKModule.FF912Control.ModuleTypes.ParameterMeaning parameterMeaning, bool isChecked)
         {
             this._PbAnyModifications.Show();
             if (this._AssignmentToCategoryChanged != null)
@@ -259,7 +258,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public bool IsDirtyDiagnosticEvent()
         {
-            return ((object) this._LastDiagnosticEvent != (object) this.CurrentDiagnosticEvent);
+            return (this._LastDiagnosticEvent != this.CurrentDiagnosticEvent);
         }
 
         public bool IsDirty(ZenbeFen.SDKModule.FF912Control.ModuleTypes.AlarmCategory category, ZenbeFen.SDKModule.FF912Control.ModuleTypes.ParameterMeaning parameterMeaning)
@@ -267,32 +266,32 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             return this._Cells[(int) category].IsDirty(parameterMeaning);
         }
 
-        bool ILastValueSinchronizable.IsDirty
+        bool ILastValueSynchronizable.IsDirty
         {
             get
             {
-                bool flag = false;
+                bool isDirty = false;
                 for (int i = 0; i < this._Cells.Length; i++)
                 {
-                    flag = this._Cells[i].IsAnyDirty;
-                    if (flag)
+                    isDirty = this._Cells[i].IsAnyDirty;
+                    if (isDirty)
                     {
                         break;
                     }
                 }
-                if (!flag)
+                if (!isDirty)
                 {
-                    flag = this.IsDirtyDiagnosticEvent();
+                    isDirty = this.IsDirtyDiagnosticEvent();
                 }
-                return flag;
+                return isDirty;
             }
         }
 
-        void ILastValueSinchronizable.Synchronize(bool restoreLastValues)
+        void ILastValueSynchronizable.Synchronize(bool restoreLastValues)
         {
             for (int i = 0; i < this._Cells.Length; i++)
             {
-                ((ILastValueSinchronizable) this._Cells[i]).Synchronize(restoreLastValues);
+                ((ILastValueSynchronizable) this._Cells[i]).Synchronize(restoreLastValues);
             }
             this._PbAnyModifications.Hide();
             if (restoreLastValues)
@@ -308,12 +307,12 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public void ReplaceDiagnosticEventList(ModuleTypes.DiagnosticEvent[] diagnosticEvents, ToolTip toolTip)
         {
-            this._UpdatingFormDevice = true;
+            this._UpdatingFromDevice = true;
             ModuleTypes.DiagnosticEvent selectedItem = this._DiagnosticEvents.SelectedItem as ModuleTypes.DiagnosticEvent;
-            uint num = uint.MaxValue;
+            uint selectedEventNumber = uint.MaxValue;
             if (selectedItem != null)
             {
-                num = selectedItem.EventNumber;
+                selectedEventNumber = selectedItem.EventNumber;
             }
             this._DiagnosticEvents.Items.Clear();
             this._DiagnosticEvents.Items.AddRange(diagnosticEvents);
@@ -322,33 +321,33 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             {
                 this._MapEventNumberToEvent.Add(diagnosticEvents[i].EventNumber.ToString(), diagnosticEvents[i]);
             }
-            ModuleTypes.DiagnosticEvent event3 = null;
-            bool flag = false;
+            ModuleTypes.DiagnosticEvent eventToSelect = null;
+            bool hasEventToSelect = false;
             if (!this._FirstUpdateReceivedForList)
             {
                 this._FirstUpdateReceivedForList = true;
                 if (diagnosticEvents.Length != 0)
                 {
-                    event3 = diagnosticEvents[0];
+                    eventToSelect = diagnosticEvents[0];
                 }
-                flag = event3 != null;
+                hasEventToSelect = eventToSelect != null;
             }
             else
             {
-                flag = this._MapEventNumberToEvent.ContainsKey(num.ToString());
-                event3 = this._MapEventNumberToEvent[num.ToString()] as ModuleTypes.DiagnosticEvent;
+                hasEventToSelect = this._MapEventNumberToEvent.ContainsKey(selectedEventNumber.ToString());
+                eventToSelect = this._MapEventNumberToEvent[selectedEventNumber.ToString()] as ModuleTypes.DiagnosticEvent;
             }
-            if ((!flag && (this._DiagnosticEvents.SelectedItem == null)) && (diagnosticEvents.Length != 0))
+            if ((!hasEventToSelect && (this._DiagnosticEvents.SelectedItem == null)) && (diagnosticEvents.Length != 0))
             {
-                event3 = diagnosticEvents[0];
-                flag = true;
+                eventToSelect = diagnosticEvents[0];
+                hasEventToSelect = true;
             }
             string text;
-            if (flag)
+            if (hasEventToSelect)
             {
-                text = event3.Text;
-                this._DiagnosticEvents.SelectedItem = this._CurrentDiagnosticEvent = this._LastDiagnosticEvent = event3;
-                this._LastDiagnosticEventIndex = event3.EventNumber;
+                text = eventToSelect.Text;
+                this._DiagnosticEvents.SelectedItem = this._CurrentDiagnosticEvent = this._LastDiagnosticEvent = eventToSelect;
+                this._LastDiagnosticEventIndex = eventToSelect.EventNumber;
             }
             else
             {
@@ -356,32 +355,32 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 this._DiagnosticEvents.SelectedItem = this._CurrentDiagnosticEvent = this._LastDiagnosticEvent = null;
             }
             this.SetDiagnosticEventText(text, toolTip);
-            this._UpdatingFormDevice = false;
+            this._UpdatingFromDevice = false;
         }
 
         public string LookupLastDiagnosticEventText()
         {
-            ModuleTypes.DiagnosticEvent event2 = null;
+            ModuleTypes.DiagnosticEvent lastEvent = null;
             if (this._FirstUpdateReceivedForList)
             {
                 string key = this._LastDiagnosticEventIndex.ToString();
                 if (this._MapEventNumberToEvent.ContainsKey(key))
                 {
-                    event2 = this._MapEventNumberToEvent[key] as ModuleTypes.DiagnosticEvent;
+                    lastEvent = this._MapEventNumberToEvent[key] as ModuleTypes.DiagnosticEvent;
                 }
             }
-            return ((event2 != null) ? event2.Text : string.Empty);
+            return ((lastEvent != null) ? lastEvent.Text : string.Empty);
         }
 
         public void SetDiagnosticEvent(uint indexOfDiagnosticEvent)
         {
-            this._UpdatingFormDevice = true;
+            this._UpdatingFromDevice = true;
             this._LastDiagnosticEventIndex = indexOfDiagnosticEvent;
             string key = indexOfDiagnosticEvent.ToString();
-            bool flag = this._MapEventNumberToEvent.ContainsKey(key);
+            bool isKnownEvent = this._MapEventNumberToEvent.ContainsKey(key);
             if (this._Behavior == ModuleTypes.Behavior.Configuration)
             {
-                if (flag)
+                if (isKnownEvent)
                 {
                     this._DiagnosticEvents.SelectedItem = this._MapEventNumberToEvent[key] as ModuleTypes.DiagnosticEvent;
                 }
@@ -391,12 +390,12 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                     this._DiagnosticEvents.Text = ModuleTypes.DiagnosticEvent.Empty.Text;
                 }
             }
-            this._UpdatingFormDevice = false;
+            this._UpdatingFromDevice = false;
         }
 
         public void SetCellValues(int cellIndex, int checkBoxIndex, bool newValue)
         {
-            bool flag = this._Cells[cellIndex].SetCellValue(checkBoxIndex, newValue);
+            this._Cells[cellIndex].SetCellValue(checkBoxIndex, newValue);
         }
 
         public SingleCell GetCellByCategory(ZenbeFen.SDKModule.FF912Control.ModuleTypes.AlarmCategory alarmCategory)

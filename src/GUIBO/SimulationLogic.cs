@@ -10,12 +10,12 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
     /// Логика симуляции. Содержит необходимые строки элемента управления (<see cref="GUI.SimulationRow"/>) .
     /// Также содержит комбо и лэйблы для выбора соответсвующих режимов работы.
     /// </summary>
-    sealed internal class SimulationLogic : ILastValueSinchronizable
+    sealed internal class SimulationLogic : ILastValueSynchronizable
     {
         /// <summary>
         /// The C_ uinitialized value
         /// </summary>
-        private const byte C_UinitializedValue = 255;
+        private const byte C_UninitializedValue = 255;
         /// <summary>
         /// The C_ count of bits
         /// </summary>
@@ -84,7 +84,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             _Initialized = false;
             _DisableEventProcessing = false;
             _EditedByUser = false;
-            _LastValue = C_UinitializedValue;
+            _LastValue = C_UninitializedValue;
             // The combo stays hidden until UpdateChoice supplies its items, so an empty selector
             // is never shown.
             _ComboBox.Hide();
@@ -192,15 +192,15 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             _Initialized = true;
             _DisableEventProcessing = true;
             // The selection is read before Items.Clear, because clearing drops it.
-            var currentSelectedIterm = _ComboBox.SelectedItem as SimulationChoiceItem;
+            var currentSelectedItem = _ComboBox.SelectedItem as SimulationChoiceItem;
             SimulationChoiceItem selectedItem;
             _ComboBox.Items.Clear();
             _ComboBox.Items.AddRange(choices);
-            if (currentSelectedIterm != null)
+            if (currentSelectedItem != null)
             {
                 // An item is matched by its Value rather than by reference, because the new
                 // choices are new objects.
-                selectedItem = LookupItem(currentSelectedIterm.Value);
+                selectedItem = LookupItem(currentSelectedItem.Value);
                 if (selectedItem != null)
                 {
                     _ComboBox.SelectedItem = selectedItem;
@@ -211,7 +211,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                 {
                     _ComboBox.SelectedItem = null;
                     _ComboBox.Text = string.Empty;
-                    _LastValue = C_UinitializedValue;
+                    _LastValue = C_UninitializedValue;
                 }
             }
             else
@@ -236,7 +236,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                 {
                     _ComboBox.SelectedItem = null;
                     _ComboBox.Text = string.Empty;
-                    _LastValue = C_UinitializedValue;
+                    _LastValue = C_UninitializedValue;
                 }
             }
             _ComboBox.Show();
@@ -351,7 +351,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             get
             {
                 // 255 is returned when nothing is selected; callers must treat it as "no mode".
-                byte result = C_UinitializedValue;
+                byte result = C_UninitializedValue;
                 var item = _ComboBox.SelectedItem as SimulationChoiceItem;
                 if (item != null)
                 {
@@ -384,7 +384,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         /// true rolls the edits back to the last values; false accepts the current values as the
         /// new baseline. Either way, user editing ends.
         /// </summary>
-        void ILastValueSinchronizable.Synchronize(bool restoreLastValues)
+        void ILastValueSynchronizable.Synchronize(bool restoreLastValues)
         {
             _EditedByUser = false;
             _PictureBox.Hide();
@@ -408,11 +408,11 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                 // With nothing selected this stores the uninitialized value.
                 _LastValue = CurrentModeValue;
             }
-            // Every row must implement ILastValueSinchronizable; otherwise the as-cast yields null
+            // Every row must implement ILastValueSynchronizable; otherwise the as-cast yields null
             // and IsDirty throws.
             for (int i = 0; i < _SimulationRows.Length; i++)
             {
-                var iLast = _SimulationRows[i] as ILastValueSinchronizable;
+                var iLast = _SimulationRows[i] as ILastValueSynchronizable;
                 if (iLast.IsDirty)
                 {
                     iLast.Synchronize(restoreLastValues);
@@ -420,7 +420,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             }
         }
 
-        bool ILastValueSinchronizable.IsDirty
+        bool ILastValueSynchronizable.IsDirty
         {
             get
             {
@@ -439,7 +439,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             for (int i = 0; i < _SimulationRows.Length; i++)
             {
                 // The loop stops at the first dirty row; with no rows the result is false.
-                result = (_SimulationRows[i] as ILastValueSinchronizable).IsDirty;
+                result = (_SimulationRows[i] as ILastValueSynchronizable).IsDirty;
                 if (result)
                 {
                     break;
@@ -453,9 +453,9 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             SimulationChoiceItem result = null;
             // The first item with a matching Value wins; entries that are not SimulationChoiceItem
             // are skipped.
-            foreach (var iterm in _ComboBox.Items)
+            foreach (var item in _ComboBox.Items)
             {
-                var si = iterm as SimulationChoiceItem;
+                var si = item as SimulationChoiceItem;
                 if (si != null)
                 {
                     var iWasFound = si.Value == value;

@@ -133,10 +133,10 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         /// <returns></returns>
         public static Image ExtractImage(string relativeLocation)
         {
-            Stream streem = ExtractResourceStreem(relativeLocation);
+            Stream stream = ExtractResourceStream(relativeLocation);
             // GDI+ needs the stream to stay open for the Bitmap's lifetime, so it is not disposed
             // here.
-            Image img = new Bitmap(streem);
+            Image img = new Bitmap(stream);
             return img;
         }
 
@@ -148,9 +148,9 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         public static Icon ExtractIcon(string relativeLocation)
         {
             // The icon reads the whole stream when it is built, so the stream can be closed.
-            using (Stream streem = ExtractResourceStreem(relativeLocation))
+            using (Stream stream = ExtractResourceStream(relativeLocation))
             {
-                Icon icon = new Icon(streem);
+                Icon icon = new Icon(stream);
                 return icon;
             }
         }
@@ -160,7 +160,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         /// <param name="relativeLocation">The relative location.</param>
         /// <returns></returns>
         /// <exception cref="System.Exception">Could not load find from embedded resource for {0}.ToFormat(image)</exception>
-        private static Stream ExtractResourceStreem(string relativeLocation)
+        private static Stream ExtractResourceStream(string relativeLocation)
         {
             #region find
             Stream stream = null;

@@ -43,7 +43,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             /// <summary>
             /// Defaults instance.
             /// </summary>
-            public static readonly DS89 Defauult;
+            public static readonly DS89 Default;
             /// <summary>
             /// Отрисовка значений в кнопках предупреждений по форме битов. Режим симуляции.
             /// </summary>

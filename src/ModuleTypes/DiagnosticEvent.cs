@@ -10,11 +10,11 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         /// <summary>
         /// Части сообщения - разделитель
         /// </summary>
-        private readonly static char[] _DelimeterItems;
+        private readonly static char[] _DelimiterItems;
         /// <summary>
         /// Толкование частей значения - разделитель
         /// </summary>
-        private readonly static char[] _DelimeterNameValue;
+        private readonly static char[] _DelimiterNameValue;
         /// <summary>
         /// Пустая секция<see cref="DiagnosticEvent"/>
         /// </summary>
@@ -40,7 +40,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
                 throw new ArgumentException("Expected text not null");
             }
             DiagnosticEvent[] arrayOfDiagnosticEvents;
-            string[] items = text.Split(_DelimeterItems);
+            string[] items = text.Split(_DelimiterItems);
             // An empty string gives no events, whereas Split would have produced one empty item.
             if (text == string.Empty)
             {
@@ -53,7 +53,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
                 {
                     // Each item must be "number=text", and the text may itself hold '='. A missing
                     // '=' makes strings[1] throw, and a non-numeric number makes Convert throw.
-                    string[] strings = items[i].Split(_DelimeterNameValue, 2);
+                    string[] strings = items[i].Split(_DelimiterNameValue, 2);
                     uint eventNumber = Convert.ToUInt32(strings[0]);
                     string eventText = strings[1];
                     arrayOfDiagnosticEvents[i] = new DiagnosticEvent(eventNumber, eventText);
@@ -90,8 +90,8 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         {
             // uint.MaxValue marks Empty, so it cannot be confused with a real event number.
             DiagnosticEvent.Empty = new DiagnosticEvent(uint.MaxValue, string.Empty);
-            _DelimeterItems = new[] { '|' };
-            _DelimeterNameValue = new[] { '=' };
+            _DelimiterItems = new[] { '|' };
+            _DelimiterNameValue = new[] { '=' };
         }
     }
 

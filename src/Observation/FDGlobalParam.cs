@@ -20,7 +20,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		}
 
 
-		public enum Handels{Unknown = 0,WRITE_LOCK = 3000}
+		public enum Handles{Unknown = 0,WRITE_LOCK = 3000}
 		#endregion
 		#region methods
 		/// <summary>
@@ -42,24 +42,24 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 
 			// The write lock uses the fixed handle 3000. This object gets its own callbacks, so
 			// the handle is only matched here.
-			bool success = _FF912Container.RegisterObserver(this, _Params.HardwareLock, (int)Handels.WRITE_LOCK, type);
+			bool success = _FF912Container.RegisterObserver(this, _Params.HardwareLock, (int)Handles.WRITE_LOCK, type);
 
 			bool registerSuccessful = (success ? true : false);
 			
 			if (!registerSuccessful && !success)
 			{
-				FDObservationBO.ReportRegisterFailied(_Params.HardwareLock, (int)Handels.WRITE_LOCK);
+				FDObservationBO.ReportRegisterFailed(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
 			}
 			return registerSuccessful;
 		}
 		public bool unregisterObservers(IFF912Container container)
 		{
-			bool success = container.UnRegisterObserver(_Params.HardwareLock, (int)Handels.WRITE_LOCK);
+			bool success = container.UnRegisterObserver(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
 			bool result = (success ? true : false);
 			
 			if (!result && !success)
 			{
-				FDObservationBO.ReportUnregisterFailied(_Params.HardwareLock, (int)Handels.WRITE_LOCK);
+				FDObservationBO.ReportUnregisterFailed(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
 			}
 
 			return success;
@@ -68,21 +68,21 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 
 		public void OnUpdate(int handle, ObserverType observer, object newValue)
 		{
-			Handels handels;
+			Handles knownHandle;
 			try
 			{
 				// Casting an int to an enum does not throw. An unlisted handle simply matches no
 				// case and is ignored.
-				handels = (Handels)handle;
+				knownHandle = (Handles)handle;
 			}
 			catch
 			{
-				handels = Handels.Unknown;
+				knownHandle = Handles.Unknown;
 			}
 			int val = 0;
-			switch (handels)
+			switch (knownHandle)
 			{
-				case Handels.WRITE_LOCK:
+				case Handles.WRITE_LOCK:
 					val = Convert.ToInt32(newValue);
 					// Only 1 (unlocked) and 2 (locked) change the interface. Any other value
 					// leaves it as it was.

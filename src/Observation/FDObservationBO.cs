@@ -17,20 +17,20 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		private IFF912GUIBO _guiBO;
 		private IFF912Container _FF912Container; 
 		private readonly LocalizableString[] _LocalizableStrings;
-		public static void ReportRegisterFailied(string name, int handle)
+		public static void ReportRegisterFailed(string name, int handle)
 		{
 		}
-		public static void ReportRegisterFailied(string name, int handle, ObserverType type)
+		public static void ReportRegisterFailed(string name, int handle, ObserverType type)
 		{
 		}
-		public static void ReportUnregisterFailied(string name, int handle)
+		public static void ReportUnregisterFailed(string name, int handle)
 		{
 		}
-		public static void ReportUnregisterFailied(string name, int handle, ObserverType type)
+		public static void ReportUnregisterFailed(string name, int handle, ObserverType type)
 		{
 		}
 
-		public static void ReportWriteFailied(string name, object value)
+		public static void ReportWriteFailed(string name, object value)
 		{
 		}
 
@@ -93,7 +93,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		void IFDObservationBO.SimulationChangedByUser(uint value)
 		{
 			string DDName = _FdSimulation.Names.DiagnosticSimulateValue;
-			int Handle = (int)FDSimulation.Handels.DIAGNOSTIC_SIMULATE_VALUE;
+			int Handle = (int)FDSimulation.Handles.DIAGNOSTIC_SIMULATE_VALUE;
 			bool success = _FF912Container.WriteValue(DDName, value, Handle);
 			if (success)
 			{
@@ -101,17 +101,17 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			}
 			else
 			{
-				ReportWriteFailied(DDName, value);
+				ReportWriteFailed(DDName, value);
 			}
 		}
 		bool IFDObservationBO.SimulationModeChangedByUser(byte value)
 		{
 			string DDName = _FdSimulation.Names.Enable;
-			int Handle = (int)FDSimulation.Handels.ENABLE_DISABLE_Value;
+			int Handle = (int)FDSimulation.Handles.ENABLE_DISABLE_Value;
 			bool success = _FF912Container.WriteValue(DDName, value, Handle);
 			if (!success) 
 			{
-				ReportWriteFailied(DDName, value);
+				ReportWriteFailed(DDName, value);
 			}
 			return success;
 		}

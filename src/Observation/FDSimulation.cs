@@ -64,53 +64,53 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			ObserverType label				= ObserverType.Label;
 			// All six registrations are attempted even if an earlier one fails, so every failure
 			// can be reported on its own.
-			bool sucess_simulateValue		= _FF912Container.RegisterObserver(this, _Names.DiagnosticSimulateValue, (int)Handels.DIAGNOSTIC_SIMULATE_VALUE, validValueType);
-			bool sucess_simulateStatus		= _FF912Container.RegisterObserver(this, _Names.DiagnosticValue,         (int)Handels.DIAGNOSTIC_SIMULATE_STATUS, validValueType);
-			bool sucess_enableDisable_Value = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handels.ENABLE_DISABLE_Handling	, handling);
-			bool sucess_enableDisable_Label = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handels.ENABLE_DISABLE_Label	, label);
+			bool success_simulateValue		= _FF912Container.RegisterObserver(this, _Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE, validValueType);
+			bool success_simulateStatus		= _FF912Container.RegisterObserver(this, _Names.DiagnosticValue,         (int)Handles.DIAGNOSTIC_SIMULATE_STATUS, validValueType);
+			bool success_enableDisable_Value = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Handling	, handling);
+			bool success_enableDisable_Label = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Label	, label);
 			// The choice list for the enable switch comes back through OnLabelUpdate on handle
 			// 2004.
-			bool sucess_enableDisable_enumList = _FF912Container.RegisterEnumListObserver(this, _Names.Enable,(int)Handels.ENABLE_DISABLE_EumList);
-			bool sucess_enableDisable		= _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handels.ENABLE_DISABLE_Value, validValueType);
+			bool success_enableDisable_enumList = _FF912Container.RegisterEnumListObserver(this, _Names.Enable,(int)Handles.ENABLE_DISABLE_EumList);
+			bool success_enableDisable		= _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Value, validValueType);
 
 			//Verify that all the registers was succcesfull.
-			bool registerSuccessful = (sucess_simulateValue && 
-										sucess_simulateStatus &&
-										sucess_enableDisable_Value &&
-										sucess_enableDisable_Label &&
-										sucess_enableDisable_enumList &&
-										sucess_enableDisable);
+			bool registerSuccessful = (success_simulateValue && 
+										success_simulateStatus &&
+										success_enableDisable_Value &&
+										success_enableDisable_Label &&
+										success_enableDisable_enumList &&
+										success_enableDisable);
 			
 			// Each failed registration is reported separately, with the handle and observer type
 			// it was registered under.
 			if (!registerSuccessful)
 			{
-				if (!sucess_simulateValue)
+				if (!success_simulateValue)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.DiagnosticSimulateValue, (int)Handels.DIAGNOSTIC_SIMULATE_VALUE);
+					FDObservationBO.ReportRegisterFailed(_Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE);
 				}
-				if (!sucess_simulateStatus)
+				if (!success_simulateStatus)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.DiagnosticValue, (int)Handels.DIAGNOSTIC_SIMULATE_STATUS);
+					FDObservationBO.ReportRegisterFailed(_Names.DiagnosticValue, (int)Handles.DIAGNOSTIC_SIMULATE_STATUS);
 				}
-				if (!sucess_enableDisable_Value)
+				if (!success_enableDisable_Value)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Handling	, handling);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Handling	, handling);
 				}
 
-				if (!sucess_enableDisable_Label)
+				if (!success_enableDisable_Label)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Label	, label);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Label	, label);
 				}
 				
-				if (!sucess_enableDisable_enumList)
+				if (!success_enableDisable_enumList)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_EumList	, ObserverType.ValidEnumLabelList);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_EumList	, ObserverType.ValidEnumLabelList);
 				}
 
-				if (!sucess_enableDisable)
+				if (!success_enableDisable)
 				{
-					FDObservationBO.ReportRegisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Value	);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Value	);
 				}	
 			}
 			return registerSuccessful;               
@@ -120,12 +120,12 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		/// </summary>
 		private bool UnRegisterObservers(IFF912Container container)
 		{
-			bool success_simulateValue				= container.UnRegisterObserver(_Names.DiagnosticSimulateValue, (int)Handels.DIAGNOSTIC_SIMULATE_VALUE);
-			bool success_simulateStatus				= container.UnRegisterObserver(_Names.DiagnosticValue,         (int)Handels.DIAGNOSTIC_SIMULATE_STATUS);
-			bool success_enableDisable_EnumList		= container.UnRegisterObserver(_Names.Enable,  (int)Handels.ENABLE_DISABLE_EumList);
-			bool success_enableDisable_Handling		= container.UnRegisterObserver(_Names.Enable,  (int)Handels.ENABLE_DISABLE_Handling);
-			bool success_enableDisable_Value		= container.UnRegisterObserver(_Names.Enable,  (int)Handels.ENABLE_DISABLE_Value);
-			bool success_enableDisable_Label		= container.UnRegisterObserver(_Names.Enable,  (int)Handels.ENABLE_DISABLE_Label);
+			bool success_simulateValue				= container.UnRegisterObserver(_Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE);
+			bool success_simulateStatus				= container.UnRegisterObserver(_Names.DiagnosticValue,         (int)Handles.DIAGNOSTIC_SIMULATE_STATUS);
+			bool success_enableDisable_EnumList		= container.UnRegisterObserver(_Names.Enable,  (int)Handles.ENABLE_DISABLE_EumList);
+			bool success_enableDisable_Handling		= container.UnRegisterObserver(_Names.Enable,  (int)Handles.ENABLE_DISABLE_Handling);
+			bool success_enableDisable_Value		= container.UnRegisterObserver(_Names.Enable,  (int)Handles.ENABLE_DISABLE_Value);
+			bool success_enableDisable_Label		= container.UnRegisterObserver(_Names.Enable,  (int)Handles.ENABLE_DISABLE_Label);
 			// Verify that all the registers was succcesfull.
 			bool unRegisterSuccessful = (success_simulateValue && 
 										success_simulateStatus &&
@@ -137,29 +137,29 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			{
 				if (!success_simulateValue)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.DiagnosticSimulateValue, (int)Handels.DIAGNOSTIC_SIMULATE_VALUE);
+					FDObservationBO.ReportUnregisterFailed(_Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE);
 				}
 				if (!success_simulateStatus)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.DiagnosticValue, (int)Handels.DIAGNOSTIC_SIMULATE_STATUS);
+					FDObservationBO.ReportUnregisterFailed(_Names.DiagnosticValue, (int)Handles.DIAGNOSTIC_SIMULATE_STATUS);
 				}
 				if (!success_enableDisable_EnumList)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.Enable,(int)Handels.ENABLE_DISABLE_EumList, ObserverType.EnumLabelList);
+					FDObservationBO.ReportUnregisterFailed(_Names.Enable,(int)Handles.ENABLE_DISABLE_EumList, ObserverType.EnumLabelList);
 				}
 				if (!success_enableDisable_Handling)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Handling,ObserverType.Handling);
+					FDObservationBO.ReportUnregisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Handling,ObserverType.Handling);
 				}
 
 				if (!success_enableDisable_Value)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Value);
+					FDObservationBO.ReportUnregisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Value);
 				}
 
 				if (!success_enableDisable_Label)
 				{
-					FDObservationBO.ReportUnregisterFailied(_Names.Enable, (int)Handels.ENABLE_DISABLE_Label,ObserverType.Label);
+					FDObservationBO.ReportUnregisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Label,ObserverType.Label);
 				}
 			}
 			return unRegisterSuccessful;
@@ -173,24 +173,24 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		/// Fixed handles from 2000 to 2005. They must not collide with other handles used on this
 		/// same callback object.
 		/// </summary>
-		public enum Handels{Unknown = 0, DIAGNOSTIC_SIMULATE_VALUE = 2000,DIAGNOSTIC_SIMULATE_STATUS = 2001, ENABLE_DISABLE_Handling = 2002,ENABLE_DISABLE_Value = 2003,ENABLE_DISABLE_EumList = 2004,ENABLE_DISABLE_Label = 2005}
+		public enum Handles{Unknown = 0, DIAGNOSTIC_SIMULATE_VALUE = 2000,DIAGNOSTIC_SIMULATE_STATUS = 2001, ENABLE_DISABLE_Handling = 2002,ENABLE_DISABLE_Value = 2003,ENABLE_DISABLE_EumList = 2004,ENABLE_DISABLE_Label = 2005}
 
 		void IBridgeCallback.OnUpdate(int handle, ObserverType observer, object newValue)
 		{
-			Handels handels;
+			Handles knownHandle;
 			try
 			{
 				// Casting an int to an enum never throws. Unknown handles go to the default case.
-				handels = (Handels)handle;
+				knownHandle = (Handles)handle;
 			}
 			catch
 			{
-				handels = Handels.Unknown;
+				knownHandle = Handles.Unknown;
 			}
 			bool completedSuccessfully;
-			switch (handels)
+			switch (knownHandle)
 			{
-				case Handels.DIAGNOSTIC_SIMULATE_VALUE:
+				case Handles.DIAGNOSTIC_SIMULATE_VALUE:
 					// Each handle must arrive with the observer type it was registered for. A
 					// mismatch counts as not completed and is not forwarded.
 					completedSuccessfully = EnsureType(handle, observer, ObserverType.ValidValue);
@@ -199,14 +199,14 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 						_GuiBO.SimulationChangedInDevice(SimulationMeaning.SimulateValue, Convert.ToUInt32(newValue));					
 					}
 					break;
-				case Handels.DIAGNOSTIC_SIMULATE_STATUS:
+				case Handles.DIAGNOSTIC_SIMULATE_STATUS:
 					completedSuccessfully = EnsureType(handle, observer, ObserverType.ValidValue);
 					if (completedSuccessfully)
 					{
 						_GuiBO.SimulationChangedInDevice(SimulationMeaning.Value, Convert.ToUInt32(newValue));
 					}
 					break;
-				case Handels.ENABLE_DISABLE_Value:
+				case Handles.ENABLE_DISABLE_Value:
 					//newValue is typed byte for this sdk interface
 					completedSuccessfully = EnsureType(handle, observer, ObserverType.ValidValue);
 					if (completedSuccessfully)
@@ -214,7 +214,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 						_GuiBO.SimulationEnableChangedInDevice(Convert.ToByte(newValue));
 					}
 					break;
-				case Handels.ENABLE_DISABLE_Handling:
+				case Handles.ENABLE_DISABLE_Handling:
 					completedSuccessfully = EnsureType(handle, observer, ObserverType.Handling);
 					if (completedSuccessfully)
 					{
@@ -224,7 +224,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 						_GuiBO.SimulationEnableHandlingChangedInDevice(result);
 					}
 					break;
-				case Handels.ENABLE_DISABLE_Label:
+				case Handles.ENABLE_DISABLE_Label:
 					completedSuccessfully = EnsureType(handle, observer, ObserverType.Label);
 					if (completedSuccessfully)
 					{

@@ -10,8 +10,8 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
     {
         #region static stuff
 
-        private static readonly char[] _DelimeterItems = new char[1]{'|'};
-        private static readonly char[] _DelimeterNameValue = new char[1]{'='}; 
+        private static readonly char[] _DelimiterItems = new char[1]{'|'};
+        private static readonly char[] _DelimiterNameValue = new char[1]{'='}; 
         #endregion
 
         #region public data
@@ -31,12 +31,12 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
             SimulationChoiceItem[] rslt = null;
             if (text != null)
             {
-                string[] items = text.Split(_DelimeterItems);
+                string[] items = text.Split(_DelimiterItems);
                 rslt = new SimulationChoiceItem[items.Length];
 
                 for (int i= 0 ; i < items.Length ; i++)
                 {
-                    string[] nameValue = items[i].Split(_DelimeterNameValue);
+                    string[] nameValue = items[i].Split(_DelimiterNameValue);
                     byte value = Convert.ToByte(nameValue[0]);
                     string name = nameValue[1];
 

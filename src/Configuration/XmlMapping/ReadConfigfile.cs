@@ -39,7 +39,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping
             {
                 ReadConfigfile._LastError = null;
                 reader = SetupXMLReader(ConfigPathFile, SchemaPathFile, doSchemaValidation);
-                _XmlSerializer.UnknownAttribute += new XmlAttributeEventHandler(_XmlSerializerForServer_UnknownAttribute);
+                _XmlSerializer.UnknownAttribute += new XmlAttributeEventHandler(_XmlSerializer_UnknownAttribute);
                 _XmlSerializer.UnknownElement += new XmlElementEventHandler(_XmlSerializer_UnknownElement);
                 _XmlSerializer.UnknownNode += new XmlNodeEventHandler(_XmlSerializer_UnknownNode);
                 _XmlSerializer.UnreferencedObject += new UnreferencedObjectEventHandler(_XmlSerializer_UnreferencedObject);
@@ -85,7 +85,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping
         /// <summary>
         /// Left empty, so unknown content in the file is ignored rather than reported.
         /// </summary>
-        private static void _XmlSerializerForServer_UnknownAttribute(object sender, XmlAttributeEventArgs e)
+        private static void _XmlSerializer_UnknownAttribute(object sender, XmlAttributeEventArgs e)
         {
         }
         
