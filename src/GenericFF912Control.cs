@@ -238,8 +238,7 @@ namespace ZenbeFen.SDKModule.FF912Control
             {
                 _RegisteredSubscribers.Add(handle, callBackReceiver);
             }
-            bool rslt  = ComponentManager.AddComponent(handle.ToString(), observer);
-            return rslt; 
+            return ComponentManager.AddComponent(handle.ToString(), observer);
         }
 
         bool IFF912Container.RegisterLabelObserver(IBridgeCallback callBackReceiver, string stringId, int handle)
@@ -257,8 +256,7 @@ namespace ZenbeFen.SDKModule.FF912Control
                 _RegisteredLabelSubscribers.Add(stringId, callBackReceiver);
                 this._HandleToStringId.Add(handle, stringId);
             }
-            bool rslt = ComponentManager.AddComponent(stringId, observer);
-            return rslt; 
+            return ComponentManager.AddComponent(stringId, observer);
         }
 
 
@@ -280,8 +278,7 @@ namespace ZenbeFen.SDKModule.FF912Control
                 // A further handle for a known string id is routed to the enum-list callback too.
                 this._HandleToStringId.Add(handle, stringId);
             }
-            bool rslt = ComponentManager.AddComponent(stringId, observer);
-            return rslt; 
+            return ComponentManager.AddComponent(stringId, observer);
         }
 
 
@@ -332,8 +329,7 @@ namespace ZenbeFen.SDKModule.FF912Control
         bool IFF912Container.WriteValue(string DDVariableName, object value, int handle)
         {
             // The handle is not used; the write goes to the entry point from the init settings.
-            bool rslt = WriteValue(_AccessType, _InitSettings.EntryPoint  , DDVariableName, value); 
-            return rslt; 
+            return WriteValue(_AccessType, _InitSettings.EntryPoint  , DDVariableName, value);
         }
 
 

@@ -1019,7 +1019,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                         ParameterMeaning parameterMeaning = ParameterMeaning.Active;
                         for (int i = 0; i < _Headers.Length; i++)
                         {
-                            this._Headers[i].SetLabels(parameterMeaning, text); ;
+                            this._Headers[i].SetLabels(parameterMeaning, text);
                         }
                     }
                     break;

@@ -18,7 +18,6 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         private readonly NumericUpDown _NumericUpDown;
         private readonly AlarmCategory _AlarmCategory;
-        private string tmpStringToCheck;
         private readonly PictureBox _PbAnyModifications;
         private bool _UpdatingFromDevice;
         private Label labelPriority;
@@ -118,7 +117,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             _UpdatingFromDevice = true;
             // Setting Value before the flag is cleared keeps this device update from counting as a
             // user edit.
-            _NumericUpDown.Value = _LastValueFromDevice = (decimal) value;
+            _NumericUpDown.Value = _LastValueFromDevice = value;
             _PbAnyModifications.Image = null;
             _UpdatingFromDevice = false;
         }
@@ -199,16 +198,15 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             set
             {
                 labelPriority.Tag = value;
-                tmpStringToCheck = (string)(labelPriority.Tag);
                 // A null value throws here, so callers must pass a string.
-                if (tmpStringToCheck.Length > labelMaxLength)
+                if (value.Length > labelMaxLength)
                 {
                     // Example: "Priority1" (9 chars) shows as "Priority".
-                    labelPriority.Text = tmpStringToCheck.Substring(0, labelMaxLength);
+                    labelPriority.Text = value.Substring(0, labelMaxLength);
                 }
                 else
                 {
-                    labelPriority.Text = tmpStringToCheck;
+                    labelPriority.Text = value;
                 }
             }
 

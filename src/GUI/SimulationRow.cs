@@ -255,8 +255,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 
         public bool IsDirty(AlarmCategory category, ParameterMeaning parameterMeaning)
         {
-            bool result = _Cells[(int) category ].IsDirty(parameterMeaning);
-            return result;
+            return _Cells[(int) category ].IsDirty(parameterMeaning);
         }
 
         /// <summary>
@@ -307,8 +306,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         /// </summary>
         public void SetCellValues(int cellIndex, int checkBoxIndex, bool  newValue)
         {
-            SingleCell cell = _Cells[cellIndex];
-            bool cheaked = cell.SetCellValue(checkBoxIndex, newValue);
+            _Cells[cellIndex].SetCellValue(checkBoxIndex, newValue);
         }
 
         /// <summary>

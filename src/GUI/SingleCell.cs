@@ -247,8 +247,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
 			{
 				// As with IsDirty(Simulation), this compares the current state with the last
 				// synchronized state.
-				bool isDirty = (_LastStateOfSimulation == _CheckBoxSimulateValue.Checked) == false;
-				return isDirty;
+				return (_LastStateOfSimulation == _CheckBoxSimulateValue.Checked) == false;
 			}
 		}
 

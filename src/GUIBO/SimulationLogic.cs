@@ -425,8 +425,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
             get
             {
                 // Mode dirtiness compares the stored item Value with the selected item's Value.
-                bool result = _LastValue != CurrentModeValue;
-                return result;
+                return _LastValue != CurrentModeValue;
             }
         }
         #endregion
@@ -458,8 +457,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
                 var si = item as SimulationChoiceItem;
                 if (si != null)
                 {
-                    var iWasFound = si.Value == value;
-                    if (iWasFound)
+                    if (si.Value == value)
                     {
                         result = si;
                         break;

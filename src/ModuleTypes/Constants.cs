@@ -136,8 +136,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             Stream stream = ExtractResourceStream(relativeLocation);
             // GDI+ needs the stream to stay open for the Bitmap's lifetime, so it is not disposed
             // here.
-            Image img = new Bitmap(stream);
-            return img;
+            return new Bitmap(stream);
         }
 
         /// <summary>
@@ -150,8 +149,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             // The icon reads the whole stream when it is built, so the stream can be closed.
             using (Stream stream = ExtractResourceStream(relativeLocation))
             {
-                Icon icon = new Icon(stream);
-                return icon;
+                return new Icon(stream);
             }
         }
         /// <summary>

@@ -102,7 +102,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
                     result.Append(MapSuffix);
                     break;
             }
-            return result.ToString(); ;
+            return result.ToString();
         }
 
         #region ctor

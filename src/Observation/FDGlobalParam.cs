@@ -38,26 +38,20 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		}
 		public bool registerObserver()
 		{
-			ObserverType type = ObserverType.ValidValue;
-
 			// The write lock uses the fixed handle 3000. This object gets its own callbacks, so
 			// the handle is only matched here.
-			bool success = _FF912Container.RegisterObserver(this, _Params.HardwareLock, (int)Handles.WRITE_LOCK, type);
+			bool success = _FF912Container.RegisterObserver(this, _Params.HardwareLock, (int)Handles.WRITE_LOCK, ObserverType.ValidValue);
 
-			bool registerSuccessful = (success ? true : false);
-			
-			if (!registerSuccessful && !success)
+			if (!success)
 			{
 				FDObservationBO.ReportRegisterFailed(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
 			}
-			return registerSuccessful;
+			return success;
 		}
 		public bool unregisterObservers(IFF912Container container)
 		{
 			bool success = container.UnRegisterObserver(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
-			bool result = (success ? true : false);
-			
-			if (!result && !success)
+			if (!success)
 			{
 				FDObservationBO.ReportUnregisterFailed(_Params.HardwareLock, (int)Handles.WRITE_LOCK);
 			}

@@ -55,8 +55,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			_LocalizableStrings = new LocalizableString[LocalizableString.Names.Length]; 
 			for (int i =0; i < LocalizableString.Names.Length ; i++)
 			{
-				LocalizableString  _tempLocalString = new LocalizableString(i, LocalizableString.Names[i]);
-				_LocalizableStrings[i] =_tempLocalString;
+				_LocalizableStrings[i] = new LocalizableString(i, LocalizableString.Names[i]);
 			}
 			for (int i=0; i < LocalizableString.Names.Length; i++)
 			{
@@ -79,7 +78,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		void IFDObservationBO.PriorityChangedByUser(AlarmCategory category, uint newValue)
 		{
 			FDPriority priority  = _fdData.GetMatrixPriority(category);
-			bool success = _FF912Container.WriteValue(priority.DDName, newValue, priority.ObserverHandle);
+			_FF912Container.WriteValue(priority.DDName, newValue, priority.ObserverHandle);
 		}
 
 		void IFDObservationBO.DiagnosticEventChangedByUser(byte bitNumber, uint diagnosticEventNumber)
@@ -87,7 +86,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 			// Returns null for an unknown bit number, and the next line would then throw
 			// NullReferenceException.
 			FDDiagnosticEvent diagEvent = _fdData.GetDiagnosticEventByBitNumber(bitNumber);
-			bool  success = _FF912Container.WriteValue(diagEvent.DDName, diagnosticEventNumber, diagEvent.ObserverHandle);
+			_FF912Container.WriteValue(diagEvent.DDName, diagnosticEventNumber, diagEvent.ObserverHandle);
 		}
 
 		void IFDObservationBO.SimulationChangedByUser(uint value)

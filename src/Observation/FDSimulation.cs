@@ -59,19 +59,16 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		}
 		public bool RegisterObservers()
 		{
-			ObserverType validValueType		= ObserverType.ValidValue;
-			ObserverType handling			= ObserverType.Handling;
-			ObserverType label				= ObserverType.Label;
 			// All six registrations are attempted even if an earlier one fails, so every failure
 			// can be reported on its own.
-			bool success_simulateValue		= _FF912Container.RegisterObserver(this, _Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE, validValueType);
-			bool success_simulateStatus		= _FF912Container.RegisterObserver(this, _Names.DiagnosticValue,         (int)Handles.DIAGNOSTIC_SIMULATE_STATUS, validValueType);
-			bool success_enableDisable_Value = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Handling	, handling);
-			bool success_enableDisable_Label = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Label	, label);
+			bool success_simulateValue		= _FF912Container.RegisterObserver(this, _Names.DiagnosticSimulateValue, (int)Handles.DIAGNOSTIC_SIMULATE_VALUE, ObserverType.ValidValue);
+			bool success_simulateStatus		= _FF912Container.RegisterObserver(this, _Names.DiagnosticValue,         (int)Handles.DIAGNOSTIC_SIMULATE_STATUS, ObserverType.ValidValue);
+			bool success_enableDisable_Value = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Handling	, ObserverType.Handling);
+			bool success_enableDisable_Label = _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Label	, ObserverType.Label);
 			// The choice list for the enable switch comes back through OnLabelUpdate on handle
 			// 2004.
 			bool success_enableDisable_enumList = _FF912Container.RegisterEnumListObserver(this, _Names.Enable,(int)Handles.ENABLE_DISABLE_EumList);
-			bool success_enableDisable		= _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Value, validValueType);
+			bool success_enableDisable		= _FF912Container.RegisterObserver(this, _Names.Enable,  (int)Handles.ENABLE_DISABLE_Value, ObserverType.ValidValue);
 
 			//Verify that all the registers was succcesfull.
 			bool registerSuccessful = (success_simulateValue && 
@@ -95,12 +92,12 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 				}
 				if (!success_enableDisable_Value)
 				{
-					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Handling	, handling);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Handling	, ObserverType.Handling);
 				}
 
 				if (!success_enableDisable_Label)
 				{
-					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Label	, label);
+					FDObservationBO.ReportRegisterFailed(_Names.Enable, (int)Handles.ENABLE_DISABLE_Label	, ObserverType.Label);
 				}
 				
 				if (!success_enableDisable_enumList)
@@ -258,8 +255,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		/// </summary>
 		private bool EnsureType(int handle, ObserverType observerType, ObserverType expectedType)
 		{
-			bool sameObserverType = (observerType == expectedType);
-			return sameObserverType;
+			return (observerType == expectedType);
 		}
 		#endregion
 	}

@@ -158,13 +158,11 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
 		}
 		public bool RegisterObserver(IFF912Container container,IBridgeCallback callback)
 		{
-			bool success = container.RegisterLabelObserver(callback, _StringId, _ObserverHandle);
-			return success;
+			return container.RegisterLabelObserver(callback, _StringId, _ObserverHandle);
 		}
 		public bool UnRegisterObserver(IFF912Container container)
 		{
-			bool success = container.UnRegisterObserver(_StringId, _ObserverHandle);
-			return success;
+			return container.UnRegisterObserver(_StringId, _ObserverHandle);
 		}
 	}
 }
