@@ -380,8 +380,8 @@ namespace ZenbeFen.SDKModule.FF912Control
         }
 
         /// <summary>
-        /// Label and enum-list updates are routed by the string id of the handle. Handle 2004 is
-        /// delivered as a label even though its observer is an enum list.
+        /// Label and enum-list updates are routed by the string id of the handle. The simulation
+        /// switch's choice list is delivered as a label even though its observer is an enum list.
         /// </summary>
         public void OnUpdate(int iVariable, enumLabelModuleObserverType enObserver, Object newValue)
         {
@@ -400,7 +400,7 @@ namespace ZenbeFen.SDKModule.FF912Control
             {
                 IBridgeCallback receiver = _RegisteredEnumListSubscribers[stringId] as IBridgeCallback;
 
-                if (iVariable == 2004)
+                if (iVariable == (int)FDSimulation.Handles.ENABLE_DISABLE_EumList)
                 {
                     receiver.OnLabelUpdate(iVariable, newValue as string);
                 }

@@ -46,10 +46,10 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             InitializeComponent();
 
             // Group panel and header 
-            this.Width = Constants.PageSize.Width; //736
+            this.Width = Constants.PageSize.Width;
             // This row is sized and laid out in code; the designer sizes in InitializeComponent
             // are overwritten below.
-            this.Height = Constants.CellSize.Height; //48
+            this.Height = Constants.CellSize.Height;
 
             this.panelLeft.Width = this.panelRight.Width =
                  Constants.ColumnDiagnosticEventWidth;
@@ -63,7 +63,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             _PbAnyModifications = new PictureBox();
             _PbAnyModifications.Dock = DockStyle.Right;
             _PbAnyModifications.Location = new Point(704, 0);
-            _PbAnyModifications.Size = new Size(32, Constants.CellSize.Height);
+            _PbAnyModifications.Size = new Size(Constants.DirtyColumnWidth, Constants.CellSize.Height);
             _PbAnyModifications.SizeMode = PictureBoxSizeMode.CenterImage;
             _PbAnyModifications.Parent = _PanelDirty;
             _PbAnyModifications.Image = Constants.DirtyIcon;

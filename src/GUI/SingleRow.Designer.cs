@@ -123,7 +123,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             this.labelBitNumber.Text = this.BitNumber.ToString();
             this.labelDiagnosticEvent.Visible = true;
             string standardAlarmText = Observation.LocalizableString.GetStandardAlarmText(this.BitNumber);
-            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(standardAlarmText, 30);
+            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(standardAlarmText, labelMaxLength);
             this._Cells = new SingleCell[Constants.AlarmCategoriesCount];
             this.CreateCells();
             this._DiagnosticEvents.Enabled = behavior == ModuleTypes.Behavior.Configuration;
@@ -150,7 +150,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
             this._PbAnyModifications = new PictureBox();
             this._PbAnyModifications.Dock = DockStyle.Fill;
             this._PbAnyModifications.Location = new Point(0x2c0, 0);
-            this._PbAnyModifications.Size = new Size(0x20, Constants.CellSize.Height);
+            this._PbAnyModifications.Size = new Size(Constants.DirtyColumnWidth, Constants.CellSize.Height);
             this._PbAnyModifications.SizeMode = PictureBoxSizeMode.CenterImage;
             this._PbAnyModifications.Parent = this._PanelDirty;
             this._PbAnyModifications.Image = Constants.DirtyIcon;
@@ -215,7 +215,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
                 cell.BackColor = Constants.Colors.FromAlarmCategory(alarmCategory);
                 cell.Parent = this;
                 base.Controls.Add(cell);
-                cell.Location = new Point((base.Width - (Constants.CellSize.Width * (4 - i))) - Constants.DirtyColumnWidth);
+                cell.Location = new Point((base.Width - (Constants.CellSize.Width * (Constants.AlarmCategoriesCount - i))) - Constants.DirtyColumnWidth);
                 cell.Visible = true;
                 cell.OnCheckedChanged += this._EhOnCellChanged;
                 this._Cells[i] = cell;
@@ -407,13 +407,13 @@ namespace ZenbeFen.SDKModule.FF912Control.GUI
         {
             set
             {
-                this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(value, 30);
+                this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(value, labelMaxLength);
             }
         }
 
         public void SetDiagnosticEventText(string text, ToolTip toolTip)
         {
-            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(text, 30);
+            this.labelDiagnosticEvent.Text = Observation.LocalizableString.Truncate(text, labelMaxLength);
             toolTip.SetToolTip(this._DiagnosticEvents, text);
             toolTip.SetToolTip(this.labelBitNumber, text);
             toolTip.SetToolTip(this.labelDiagnosticEvent, text);

@@ -207,14 +207,14 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             /// </summary>
             static Colors()
             {
-                // One slot more than the category count holds the simulation colour at index 4,
-                // which assumes exactly four categories.
+                // One slot more than the category count holds the simulation colour, after the
+                // category colours.
                 _Colors = new Color[AlarmCategoriesCount + 1];
                 _Colors[(int)AlarmCategory.Failure] = Color.FromArgb(255, 240, 240);
                 _Colors[(int)AlarmCategory.FunctionCheck] = Color.FromArgb(255, 240, 220);
                 _Colors[(int)AlarmCategory.OOS] = Color.FromArgb(255, 255, 240);
                 _Colors[(int)AlarmCategory.Maintenance] = Color.FromArgb(245, 252, 255);
-                _Colors[4] = Color.FromArgb(240, 255, 240);
+                _Colors[AlarmCategoriesCount] = Color.FromArgb(240, 255, 240);
             }
             #endregion
 
@@ -236,7 +236,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             {
                 get
                 {
-                    return _Colors[4];
+                    return _Colors[AlarmCategoriesCount];
                 }
             }
             #endregion

@@ -74,7 +74,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Configuration.XmlMapping
                 if ((ReadConfigfile._XmlSchemaCollection == null))
                 {
                     ReadConfigfile._XmlSchemaCollection = new XmlSchemaCollection();
-                    ReadConfigfile._XmlSchemaCollection.Add(@"http://www.zenbefen.biz/2012/FF912DiagnosticEvents", SchemaPathFile);
+                    ReadConfigfile._XmlSchemaCollection.Add(Declarations.SchemaVersion, SchemaPathFile);
                 }
                 validatingReader.Schemas.Add(ReadConfigfile._XmlSchemaCollection);
                 reader = validatingReader;
