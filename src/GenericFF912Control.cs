@@ -22,7 +22,7 @@ using SDKTYPELIB = SDKTYPELIBLib;
 namespace ZenbeFen.SDKModule.FF912Control
 {
     /// <summary>
-    /// The URS for the Diagostic events part of the FF912 status and configuration, depcts a GUI driven by a xml file
+    /// The URS for the diagnostic events part of the FF912 status and configuration; depicts a GUI driven by an xml file
     /// </summary>
     public class GenericFF912Control :  CWBaseSDKControl, IFF912Container, IXPObserverCallback,IXPLabelModuleObserverCallback
     {

@@ -7,21 +7,21 @@ using ZenbeFen.SDKModule.FF912Control.Observation;
 namespace ZenbeFen.SDKModule.FF912Control.GUIBO
 {
     /// <summary>
-    /// Логика симуляции. Содержит необходимые строки элемента управления (<see cref="GUI.SimulationRow"/>) .
-    /// Также содержит комбо и лэйблы для выбора соответсвующих режимов работы.
+    /// Simulation logic. Holds the rows of the simulation page (<see cref="GUI.SimulationRow"/>).
+    /// Also holds the combo box and label that select the simulation mode.
     /// </summary>
     sealed internal class SimulationLogic : ILastValueSynchronizable
     {
         /// <summary>
-        /// The C_ uinitialized value
+        /// Value that stands for no selection
         /// </summary>
         private const byte C_UninitializedValue = 255;
         /// <summary>
-        /// The C_ count of bits
+        /// The count of bits
         /// </summary>
         private const int C_CountOfBits = 32;
         /// <summary>
-        /// Количество строк симуляции (битов на вкладке настройки)
+        /// Number of simulation rows (bits on the setup tab)
         /// </summary>
         private const int C_CountOfBitsForSetupTab = 16;
 
@@ -478,7 +478,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         /// </summary>
         private readonly ComboBox _ComboBox;
         /// <summary>
-        /// The _ picture box
+        /// The picture box
         /// </summary>
         private readonly PictureBox _PictureBox;
         /// <summary>
@@ -510,7 +510,7 @@ namespace ZenbeFen.SDKModule.FF912Control.GUIBO
         /// </summary>
         private bool _Initialized;
         /// <summary>
-        /// Если было проиездано пользовательское изменение
+        /// Whether the user made a change
         /// </summary>
         private bool _EditedByUser;
         #endregion

@@ -1,20 +1,20 @@
 namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
 {
     /// <summary>
-    /// Внутреннее представление предупреждений представляет собой четыре массива битовых флагов.
+    /// The alarms of one category are held as four arrays of bit flags.
     /// </summary>
     internal sealed class Alarm
     {
         #region consts
         /// <summary>
-        /// The c_ count of bits
+        /// The count of bits
         /// </summary>
         private const int c_CountOfBits = 32;
         #endregion
         #region ctors
 
         /// <summary>
-        /// Инициализирует новый экземпляр класса <see cref="Alarm"/>.
+        /// Initializes a new instance of the <see cref="Alarm"/> class.
         /// </summary>
         public Alarm()
         {
@@ -115,19 +115,19 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         #region fields
 
         /// <summary>
-        /// Массив битовых флагов использования предупреждения с данным номером
+        /// Enable flags, indexed by bit number
         /// </summary>
         private readonly bool[] _Enabled;
         /// <summary>
-        /// Массив битовых флагов трансляции предупреждения с данным номером
+        /// Broadcast flags, indexed by bit number
         /// </summary>
         private readonly bool[] _Broadcasting;
         /// <summary>
-        /// Массив битовых флагов активности данного вида предупреждения с заданным номером.
+        /// Active flags, indexed by bit number.
         /// </summary>
         private readonly bool[] _Active;
         /// <summary>
-        /// Массив битовых флагов режима симуляции предупреждения с заданным номером.
+        /// Simulation flags, indexed by bit number.
         /// </summary>
         private readonly bool[] _Simulation;
         #endregion

@@ -6,84 +6,84 @@ using System.Reflection;
 namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
 {
     /// <summary>
-    /// Класс с константными значениями и методами
+    /// Constant values and the methods that load resources
     /// </summary>
     sealed internal class Constants
     {
         #region fields
         /// <summary>
-        /// Картинка Грязи
+        /// Dirty icon
         /// </summary>
         public readonly static Image DirtyIcon;
         /// <summary>
-        /// Количество категорий в диагностических событиях
+        /// Number of alarm categories
         /// </summary>
         public readonly static int AlarmCategoriesCount;
         /// <summary>
-        /// Массив объектов категорий предупреждений
+        /// The alarm categories
         /// </summary>
         public readonly static Array AlarmCategories;
         /// <summary>
-        /// Массив представление 32 битового значения по битам.
+        /// The value of each single bit of a 32-bit value.
         /// </summary>
         public readonly static uint[] Uint32ValuesForSingleBits;
         /// <summary>
-        /// Массив строковых суффиксов категорий
+        /// Suffixes of the categories
         /// </summary>
         private readonly static string[] _CategorySuffix;
         /// <summary>
-        /// Ширина колонки диагностических событий
+        /// Width of the diagnostic event column
         /// </summary>
         public readonly static int ColumnDiagnosticEventWidth;
         /// <summary>
-        /// Высота разделителя
+        /// Height of a separator
         /// </summary>
         public readonly static int SeparatorHeight;
         /// <summary>
-        /// Ширина разделителя
+        /// Width of a separator
         /// </summary>
         public readonly static int SeparatorWidth;
         /// <summary>
-        /// Ширина заднего фона
+        /// Width of the background
         /// </summary>
         public readonly static int WidthOfBackground;
         /// <summary>
-        /// Размер колонок заголовка
+        /// Size of the header columns
         /// </summary>
         public readonly static Size HeaderColumnSize;
         /// <summary>
-        /// Широкиа кннопок чекбоксов
+        /// Width of the bit number
         /// </summary>
         public readonly static int WidthOfBitNumber;
         /// <summary>
-        /// Ширина кнопки с разделителем
+        /// Width of the bit number with its separator
         /// </summary>
         public readonly static int WidthOfBitNumberWithSeparator;
         /// <summary>
-        /// Ширина колонки грязи
+        /// Width of the dirty column
         /// </summary>
         public readonly static int DirtyColumnWidth;
         /// <summary>
-        /// Размер ячеек
+        /// Size of the cells
         /// </summary>
         public readonly static Size CellSize;
         /// <summary>
-        /// Размеры ячеек с чекбоксами
+        /// Size of the check boxes
         /// </summary>
         public readonly static Size CheckBoxSize;
         /// <summary>
-        /// Границы основного элемента управления
+        /// Bounds of the main control
         /// </summary>
         public readonly static Rectangle MainControlBounds;
         /// <summary>
-        /// Размер страницы
+        /// Size of a page
         /// </summary>
         public readonly static Size PageSize;
         #endregion
 
         #region ctor
         /// <summary>
-        /// Инициализирует static переменные класса: категории, биты, суффиксы, размеры и картинку грязи.
+        /// Initializes the static fields: categories, bits, suffixes, sizes and the dirty icon.
         /// </summary>
         static Constants()
         {
@@ -127,7 +127,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             return _CategorySuffix[(int)category];
         }
         /// <summary>
-        /// Загрузка картинок из ресурса. Сборка - FF912Control или FF912Editor.
+        /// Loads an image from the resources of the FF912Control or FF912Editor assembly.
         /// </summary>
         /// <param name="relativeLocation">The relative location.</param>
         /// <returns></returns>
@@ -153,7 +153,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             }
         }
         /// <summary>
-        /// Извлечение потока ресурса. Если ресурс не обнаружен в сборке - FF912Control или FF912Editor, то выбрасывается исключение.
+        /// Opens a resource stream. Throws if neither the FF912Control nor the FF912Editor name finds the resource.
         /// </summary>
         /// <param name="relativeLocation">The relative location.</param>
         /// <returns></returns>
@@ -190,20 +190,20 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         #endregion
         #region colors
         /// <summary>
-        /// Цвет фона приложения.
+        /// Background colours.
         /// </summary>
         public sealed class Colors
         {
             #region fields
             /// <summary>
-            /// Массив цветов категорий
+            /// Colours of the categories
             /// </summary>
             private static readonly Color[] _Colors;
             #endregion
 
             #region ctor
             /// <summary>
-            /// Инициализирует static переменные класса.
+            /// Initializes the static fields.
             /// </summary>
             static Colors()
             {
@@ -221,7 +221,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             #region method
 
             /// <summary>
-            /// Из категории предупреждения.
+            /// Colour of an alarm category.
             /// </summary>
             /// <param name="category">The category.</param>
             /// <returns></returns>
@@ -230,7 +230,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
                 return _Colors[(int)category];
             }
             /// <summary>
-            /// Симуляция - цвет.
+            /// Colour of the simulation.
             /// </summary>
             public static Color Simulation
             {
@@ -243,20 +243,20 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         }
 
         /// <summary>
-        /// Картинки
+        /// Images
         /// </summary>
         sealed internal class Icons
         {
             #region fields
             /// <summary>
-            /// Массив картинок категорий
+            /// Images of the categories
             /// </summary>
             private static readonly Image[] _CategoryIcons;
             #endregion
 
             #region ctor
             /// <summary>
-            /// Инициализирует static переменные класса.
+            /// Initializes the static fields.
             /// </summary>
             static Icons()
             {

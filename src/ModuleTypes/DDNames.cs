@@ -1,19 +1,19 @@
 namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
 {
     /// <summary>
-    /// Dictionary Names - имена в словаре
+    /// DD names of the device variables
     /// </summary>
     public sealed class DDNames
     {
         /// <summary>
-        /// Префиус блоков ресурсов
+        /// Prefix of the resource block
         /// </summary>
         public readonly static string S_BlockPrefix = "__RESOURCE_BLOCK_2.0.";
 
         #region parameters
 
         /// <summary>
-        /// Глобальные параметры
+        /// Global parameters
         /// </summary>
         public struct GlobalParam
         {
@@ -22,11 +22,11 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             /// </summary>
             public static readonly GlobalParam Default;
             /// <summary>
-            /// Имя ППЗУ
+            /// Name of the hardware write lock
             /// </summary>
             public readonly string HardwareLock;
             /// <summary>
-            /// Инициализирует структуру <see cref="GlobalParam"/>.
+            /// Initializes the structure <see cref="GlobalParam"/>.
             /// </summary>
             /// <param name="Lock">The lock.</param>
             public GlobalParam(string Lock)
@@ -35,8 +35,8 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             }
         }
         /// <summary>
-        /// DS-89 функция разработчика.
-        /// Управляет состоянием events.
+        /// DS-89 simulation structure.
+        /// Controls the simulation of the diagnostic events.
         /// </summary>
         public struct DS89
         {
@@ -45,23 +45,23 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
             /// </summary>
             public static readonly DS89 Default;
             /// <summary>
-            /// Отрисовка значений в кнопках предупреждений по форме битов. Режим симуляции.
+            /// Simulated diagnostic bits.
             /// </summary>
             public readonly string DiagnosticSimulateValue;
             /// <summary>
-            /// Отрисовка значений в кнопках предупреждений по форме битов. Режим линейный.
+            /// Diagnostic bits of the device.
             /// </summary>
             public readonly string DiagnosticValue;
             /// <summary>
-            /// Переключатель режимов.
+            /// Simulation switch.
             /// </summary>
             public readonly string Enable;
             /// <summary>
-            /// Инициализирует структуру <see cref="DS89"/>.
+            /// Initializes the structure <see cref="DS89"/>.
             /// </summary>
-            /// <param name="diagnosticSimulateValue">Симуляция значений диагностики.</param>
-            /// <param name="diagnosticValue">Линейная симуляция значений диагностики.</param>
-            /// <param name="enable">Флаг выбора режима.</param>
+            /// <param name="diagnosticSimulateValue">The simulated diagnostic value.</param>
+            /// <param name="diagnosticValue">The device diagnostic value.</param>
+            /// <param name="enable">The simulation switch.</param>
             public DS89(string diagnosticSimulateValue, string diagnosticValue, string enable)
             {
                 DiagnosticSimulateValue = diagnosticSimulateValue;

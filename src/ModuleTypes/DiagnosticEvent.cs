@@ -3,24 +3,24 @@ using System;
 namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
 {
     /// <summary>
-    /// Диагностическое событие.
+    /// Diagnostic event.
     /// </summary>
     public sealed class DiagnosticEvent
     {
         /// <summary>
-        /// Части сообщения - разделитель
+        /// Delimiter between the items of a list
         /// </summary>
         private readonly static char[] _DelimiterItems;
         /// <summary>
-        /// Толкование частей значения - разделитель
+        /// Delimiter between number and text of an item
         /// </summary>
         private readonly static char[] _DelimiterNameValue;
         /// <summary>
-        /// Пустая секция<see cref="DiagnosticEvent"/>
+        /// The empty <see cref="DiagnosticEvent"/>
         /// </summary>
         public static DiagnosticEvent Empty;
         /// <summary>
-        /// Номер события
+        /// Event number
         /// </summary>
         public readonly uint EventNumber;
         /// <summary>
@@ -30,7 +30,7 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         #region parse
 
         /// <summary>
-        /// Парсит текст value для получения диагностических сообщений.
+        /// Parses the list text into diagnostic events.
         /// </summary>
         /// <param name="text">The text.</param>
         public static DiagnosticEvent[] FromText(string text)
@@ -65,10 +65,10 @@ namespace ZenbeFen.SDKModule.FF912Control.ModuleTypes
         #region ctor
 
         /// <summary>
-        /// Инициализирует новый экземпляр класса <see cref="DiagnosticEvent" />.
+        /// Initializes a new instance of the <see cref="DiagnosticEvent" /> class.
         /// </summary>
-        /// <param name="eventNumber">Номер события</param>
-        /// <param name="text">Текст события</param>
+        /// <param name="eventNumber">The event number</param>
+        /// <param name="text">The event text</param>
         public DiagnosticEvent(uint eventNumber, string text)
         {
             EventNumber = eventNumber;

@@ -6,24 +6,24 @@ using ZenbeFen.SDKModule.FF912Control.SDKBridge;
 namespace ZenbeFen.SDKModule.FF912Control.Observation
 {
     /// <summary>
-    /// Матрица диагностических наблюдателей.
+    /// Matrix of the diagnostic observers of one alarm category.
     /// </summary>
     internal class FDAlarmMatrix
     {
         /// <summary>
-        /// The FD_ ch eck
+        /// Name part of the Function Check category
         /// </summary>
         private const string FD_CHECK = "FD_CHECK";
         /// <summary>
-        /// The FD_ fai l
+        /// Name part of the Failure category
         /// </summary>
         private const string FD_FAIL = "FD_FAIL";
         /// <summary>
-        /// The FD_ mai nt
+        /// Name part of the Maintenance category
         /// </summary>
         private const string FD_MAINT = "FD_MAINT";
         /// <summary>
-        /// The FD_ off spec
+        /// Name part of the Out of Specification category
         /// </summary>
         private const string FD_OFFSPEC = "FD_OFFSPEC";
 
@@ -47,19 +47,19 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         #region fields
 
         /// <summary>
-        /// The _ bit enums
+        /// The bit enums
         /// </summary>
         private FDBitEnum[] _BitEnums;
         /// <summary>
-        /// The _ priority
+        /// The priority
         /// </summary>
         private FDPriority _Priority;
         /// <summary>
-        /// The _ first observer index
+        /// The first observer index
         /// </summary>
         private int _FirstObserverIndex;
         /// <summary>
-        /// The _ last observer index
+        /// The last observer index
         /// </summary>
         private int _LastObserverIndex;
         #endregion
@@ -108,11 +108,11 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         #region ctor
 
         /// <summary>
-        /// Инициализирует новый экземпляр класса <see cref="FDAlarmMatrix"/>.
+        /// Initializes a new instance of the <see cref="FDAlarmMatrix"/> class.
         /// </summary>
         /// <param name="category">The category.</param>
-        /// <param name="firstObserverIndex">Первоначальный индекс.</param>
-        /// <param name="lastObserverIndex">Последний индекс</param>
+        /// <param name="firstObserverIndex">The first observer handle.</param>
+        /// <param name="lastObserverIndex">The next free observer handle.</param>
         public FDAlarmMatrix(AlarmCategory category, int firstObserverIndex, out int lastObserverIndex)
         {
             _FirstObserverIndex = firstObserverIndex;
@@ -142,10 +142,10 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         #region methods
 
         /// <summary>
-        /// Регистрация обзорщиков.
+        /// Registers the observers.
         /// </summary>
-        /// <param name="container">Контейнер.</param>
-        /// <param name="callback">Обратный вызов.</param>
+        /// <param name="container">The container.</param>
+        /// <param name="callback">The callback.</param>
         public bool RegisterObservers(IFF912Container container, IBridgeCallback callback)
         {
             // Registration stops at the first failure, and items already registered are not
@@ -166,9 +166,9 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         }
 
         /// <summary>
-        /// De регистрация обзорщиков.
+        /// Unregisters the observers.
         /// </summary>
-        /// <param name="container">Контейнер.</param>
+        /// <param name="container">The container.</param>
         public bool UnRegisterObserver(IFF912Container container)
         {
             bool result = _Priority.UnRegisterObserver(container);
@@ -190,10 +190,10 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         #region props
 
         /// <summary>
-        /// Gets первый ИД обзорщика.
+        /// Gets the first observer handle.
         /// </summary>
         /// <value>
-        /// Первый ИД обзорщика.
+        /// The first observer handle.
         /// </value>
         public int FirstObserverIndex
         {
@@ -203,10 +203,10 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
             }
         }
         /// <summary>
-        /// Gets последний ИД обзорщика.
+        /// Gets the last observer handle.
         /// </summary>
         /// <value>
-        /// Последний ИД обзорщика.
+        /// The last observer handle.
         /// </value>
         public int LastObserverIndex
         {
@@ -216,7 +216,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
             }
         }
         /// <summary>
-        /// Возвращает переменную для указанного адреса.
+        /// Returns the variable with the given handle.
         /// </summary>
         /// <param name="handle">The handle.</param>
         internal FDVariable GetMatrixVariableByHandle(int handle)

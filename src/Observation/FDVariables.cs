@@ -4,7 +4,7 @@ using ZenbeFen.SDKModule.FF912Control.SDKBridge;
 namespace ZenbeFen.SDKModule.FF912Control.Observation
 {
     /// <summary>
-    /// Базовый диагностический класс обзорщиков.
+    /// Base class of the diagnostic observers.
     /// </summary>
     abstract internal class FDVariable
     {
@@ -15,10 +15,10 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         }
         #region methods
         /// <summary>
-        /// Регистрация диагностических обзорщиков.
+        /// Registers the diagnostic observer.
         /// </summary>
-        /// <param name="container">Контейнер.</param>
-        /// <param name="callback">Колбэк обратного вызова.</param>
+        /// <param name="container">The container.</param>
+        /// <param name="callback">The callback.</param>
 
         public bool RegisterObserver(IFF912Container container, IBridgeCallback callback)
         {
@@ -39,20 +39,20 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         #region fields
 
         /// <summary>
-        /// ID обзорщика.
+        /// Observer handle.
         /// </summary>
         private readonly int _ObserverHandle;
         /// <summary>
-        /// Внутренее имя сообщения обзорщика.
+        /// DD name of the observed variable.
         /// </summary>
         private readonly string _DDName;
         #endregion
         #region props
         /// <summary>
-        /// Gets после регистрации - значение ID обзорщика.
+        /// Gets the observer handle used for registration.
         /// </summary>
         /// <value>
-        /// The ID обзорщика.
+        /// The observer handle.
         /// </value>
         public int ObserverHandle
         {
@@ -62,7 +62,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
             }
         }
         /// <summary>
-        /// Gets сообщение диагностического обзорщика.
+        /// Gets the DD name of the observed variable.
         /// </summary>
         /// <value>
         /// The dd name.
@@ -78,7 +78,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
     }
 
     /// <summary>
-    /// Переменная диагностического типа Bit_Enumeration
+    /// Diagnostic variable of type Bit_Enumeration
     /// </summary>
     internal sealed class FDBitEnum : FDVariable
     {
@@ -91,7 +91,7 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         /// </summary>
         public readonly AlarmCategory AlarmCategory;
         /// <summary>
-        /// The _ value
+        /// The value
         /// </summary>
         private uint _Value;
 
@@ -100,8 +100,8 @@ namespace ZenbeFen.SDKModule.FF912Control.Observation
         /// </summary>
         /// <param name="parameterMeaning">The parameter meaning.</param>
         /// <param name="alarmCategory">The alarm category.</param>
-        /// <param name="ddName">Имя словаря.</param>
-        /// <param name="observerHandle">ИД обзорщика.</param>
+        /// <param name="ddName">The DD name.</param>
+        /// <param name="observerHandle">The observer handle.</param>
         public FDBitEnum(ParameterMeaning parameterMeaning, AlarmCategory alarmCategory, string ddName, int observerHandle)
             : base(ddName, observerHandle)
         {
