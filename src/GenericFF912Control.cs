@@ -271,13 +271,10 @@ namespace ZenbeFen.SDKModule.FF912Control
             if (! this._RegisteredEnumListSubscribers.ContainsKey(stringId) )
             {
                 _RegisteredEnumListSubscribers.Add(stringId, callBackReceiver);
-                this._HandleToStringId.Add(handle, stringId);
             }
-            else
-            {
-                // A further handle for a known string id is routed to the enum-list callback too.
-                this._HandleToStringId.Add(handle, stringId);
-            }
+            // Every handle, also a further one for a known string id, is routed to the enum-list
+            // callback.
+            this._HandleToStringId.Add(handle, stringId);
             return ComponentManager.AddComponent(stringId, observer);
         }
 
